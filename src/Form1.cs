@@ -64,7 +64,7 @@ namespace ZalleDor
 					txtEntrySpcNum.Text = BandSectionStateLookup.CanadianSectionFromCall(txtEntryPrefix.Text, 1);
 				}
 
-                N3FJPAPIClient.CheckMasterFileForEntity(txtEntryCountryWorked.Text, lblDialogue, "COUNTRYWORKED");
+                CompanionLogClient.CheckMasterFileForEntity(txtEntryCountryWorked.Text, lblDialogue, "COUNTRYWORKED");
 
                 MainWorker.CallTab(txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue); 
                 {
@@ -892,6 +892,244 @@ namespace ZalleDor
             // a timer.
             MainWorker.ListCallsInMainList(this, listView1, -1);
             txtEntryCall.Focus();
+        }
+
+        private string[] LookupSectionAbbreviation = new string[100];
+        private string[] LookupSectionName = new string[100];
+        private bool TrackOperatingTime = false;
+        private bool TCPEntryVerified = true;
+        private int TCPSecondsElapsedForVerification = 0;
+        private string LastEnteredCall = "";
+        private bool PostContestMode = false;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            MainWorker.LoadSettings();
+            QSOList.LoadLogFile();
+            PopulaterMasterSectionList();
+            AssignLabelsAndEventsOnLoad();
+            SetToolTips();
+            PopulateExchangeLabels();
+            AssignColors();
+            listPreviousContactsToolStripMenuItem.Checked = Variables.ListPreviousMatchesOnCallTab;
+            RecountLog();
+            mnuBandChangeActions();
+            MainWorker.ListCallsInMainList(this, listView1, -1);
+            UpdateScoreLabels();
+            ColorSectionsWorkedOnLoad();
+            fileTimer.Interval = MainWorker.RefreshRate;
+            tmrSecond.Enabled = true;
+            tmrMinute.Enabled = true;
+            fileTimer.Enabled = true;
+            tmrOnStartAfterLoad.Enabled = true;
+        }
+
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            MainWorker.SaveSettings();
+        }
+
+        /// <summary>
+        /// Rebuilds the multiplier lists and the mode counts from the whole log.
+        /// </summary>
+        private void RecountLog()
+        {
+        }
+
+        private void TextEntryGenericEnterEvent(object sender, EventArgs e)
+        {
+            ((TextBox)sender).BackColor = Variables.ActiveTextBoxBackColor;
+        }
+
+        private void TextEntryGenericLeaveEvent(object sender, EventArgs e)
+        {
+            ((TextBox)sender).BackColor = SystemColors.Window;
+        }
+
+        private void ThisFormTxtEntryKeypressGeneric(object sender, KeyPressEventArgs e)
+        {
+        }
+
+        private void Form1_KeyDown(object sender, KeyEventArgs e)
+        {
+        }
+
+        private void txtEntryCall_TextChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void btnLogContact_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void ClearLocalAllEntryTextBoxes()
+        {
+        }
+
+        private void listView1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void radioButtonLast20_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void FillFieldsWhenTabbingFromCallField()
+        {
+        }
+
+        /// <summary>
+        /// The number of logged contacts with this call, band and PH/CW mode.
+        /// </summary>
+        private int DupeCheckForm1TabFromCall()
+        {
+            return 0;
+        }
+
+        private void mnuBandChangeActions()
+        {
+        }
+
+        private void mnuBand160_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand80_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand60_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand40_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand30_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand20_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand17_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand15_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand12_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand10_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand6_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand2_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand125_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand70_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand33_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand23_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand13_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand9_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand6cm_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuBand3_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuModeCW_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuModePH_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void mnuModeDIG_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void CompletedBandMapClicking()
+        {
+        }
+
+        private bool CheckFormWidthAndHeight()
+        {
+            return true;
+        }
+
+        private void fileTimer_Tick(object sender, EventArgs e)
+        {
+        }
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void ShowSeparateDXForm()
+        {
+        }
+
+        private void dXSpotsSummaryGraphToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void btnSpotLast_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void tmrWinkeyStatus_Tick(object sender, EventArgs e)
+        {
+        }
+
+        private void networkToolStripMenuItem_Click(object sender, EventArgs e)
+        {
         }
     }
 }

@@ -1,0 +1,34 @@
+namespace ZalleDor
+{
+    using System.Windows.Forms;
+
+    public static class CW
+    {
+        public static int KeyingOption = 0;
+        public static string F1String = "";
+        public static bool keyboardSending = false;
+        public static bool ShowMiniOnStartup = false;
+        public static string RSTSentField = "";
+
+        public static void SendBuffer(string text, Label smallDialogue)
+        {
+        }
+
+        public static void StopSendingNow()
+        {
+        }
+
+        public static void ClosePort()
+        {
+        }
+
+        public static void APIProcessCWCommands(string command)
+        {
+        }
+    }
+
+    public static class Winkey
+    {
+        public static int WKStatus = 0;
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZalleDor
+{
+    using System.Windows.Forms;
+
+    public static class CompanionLogClient
+    {
+        public static void CheckMasterFileForEntity(string value, Label dialogue, string fieldName)
+        {
+        }
+    }
+}

@@ -1,0 +1,75 @@
+namespace ZalleDor
+{
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Control updates that are safe from any thread: off the UI thread each call is passed to the
+    /// form's own thread.
+    /// </summary>
+    public static class FormFunctions
+    {
+        // The int and the last bool are kept for the callers' signature; the text is always
+        // replaced.
+        public static void SetTextToControl(Form f, Control c, string text, int option, bool replace)
+        {
+            if (f.InvokeRequired)
+            {
+                f.BeginInvoke((MethodInvoker)delegate { c.Text = text; });
+            }
+            else
+            {
+                c.Text = text;
+            }
+        }
+
+        public static void SetAddTextListboxItem(Form f, ListBox l, string text)
+        {
+            if (f.InvokeRequired)
+            {
+                f.BeginInvoke((MethodInvoker)delegate { l.Items.Add(text); });
+            }
+            else
+            {
+                l.Items.Add(text);
+            }
+        }
+
+        public static void SetClearAllListboxTextItems(Form f, ListBox l)
+        {
+            if (f.InvokeRequired)
+            {
+                f.BeginInvoke((MethodInvoker)delegate { l.Items.Clear(); });
+            }
+            else
+            {
+                l.Items.Clear();
+            }
+        }
+
+        public static void SetNewControlColor(Form f, Control c, Color fore, Color back)
+        {
+            if (f.InvokeRequired)
+            {
+                f.BeginInvoke((MethodInvoker)delegate { c.ForeColor = fore; c.BackColor = back; });
+            }
+            else
+            {
+                c.ForeColor = fore;
+                c.BackColor = back;
+            }
+        }
+
+        public static void SetControlVisibility(Form f, Control c, bool visible)
+        {
+            if (f.InvokeRequired)
+            {
+                f.BeginInvoke((MethodInvoker)delegate { c.Visible = visible; });
+            }
+            else
+            {
+                c.Visible = visible;
+            }
+        }
+    }
+}

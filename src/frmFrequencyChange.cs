@@ -1,0 +1,11 @@
+namespace ZalleDor
+{
+    using System.Windows.Forms;
+
+    public class frmFrequencyChange : Form
+    {
+        public frmFrequencyChange(TextBox call)
+        {
+        }
+    }
+}

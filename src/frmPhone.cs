@@ -1,0 +1,8 @@
+namespace ZalleDor
+{
+    using System.Windows.Forms;
+
+    public class frmPhone : Form
+    {
+    }
+}

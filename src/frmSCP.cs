@@ -1,0 +1,11 @@
+namespace ZalleDor
+{
+    using System.Windows.Forms;
+
+    public class frmSCP : Form
+    {
+        public frmSCP(TextBox call)
+        {
+        }
+    }
+}
