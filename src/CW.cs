@@ -10,6 +10,10 @@ namespace ZalleDor
         public static bool ShowMiniOnStartup = false;
         public static string RSTSentField = "";
 
+        public static void LoadSettings()
+        {
+        }
+
         public static void SendBuffer(string text, Label smallDialogue)
         {
         }

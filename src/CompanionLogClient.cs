@@ -4,6 +4,10 @@ namespace ZalleDor
 
     public static class CompanionLogClient
     {
+        public static void LoadSettings()
+        {
+        }
+
         public static void CheckMasterFileForEntity(string value, Label dialogue, string fieldName)
         {
         }

@@ -941,6 +941,20 @@ namespace ZalleDor
         {
         }
 
+        /// <summary>
+        /// Adds a contact to the log and its file, and updates multipliers, counts, list and score.
+        /// </summary>
+        private void AddContactToLog(VariablesQSORecord q)
+        {
+        }
+
+        /// <summary>
+        /// A contact that the log server sent, from any networked computer.
+        /// </summary>
+        public void ContactFromServer(VariablesQSORecord q)
+        {
+        }
+
         private void TextEntryGenericEnterEvent(object sender, EventArgs e)
         {
             ((TextBox)sender).BackColor = Variables.ActiveTextBoxBackColor;

@@ -75,6 +75,12 @@ namespace ZalleDor
             int.TryParse(Setting("ContestSecondsElapsed", "0"), out ContestSecondsElapsed);
             int.TryParse(Setting("RefreshRate", "60000"), out RefreshRate);
             LogFile = Setting("LogFile", userPathSettings + "\\ARRL-10-DX-Log.txt");
+            CW.LoadSettings();
+            RigInterface.LoadSettings();
+            telnetWorker.LoadSettings();
+            NetworkLogging.LoadSettings();
+            WebContestStatusUploader.LoadSettings();
+            CompanionLogClient.LoadSettings();
         }
 
         public static void SaveSettings()
@@ -115,6 +121,9 @@ namespace ZalleDor
 
         public static void OnStartAfterLoad(Form f, Label dialogue, Label possibleDuplicates, Label operatingTime, Label band, Label mode, Label recentContacts, Label score)
         {
+            WatchList.OpenWatchListFile();
+            RigInterface.OpenRig();
+            NBaC.StartClient(f);
         }
 
         public static void ListCallsInMainList(Form f, ListView lv, int count)

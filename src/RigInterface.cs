@@ -44,6 +44,14 @@ namespace ZalleDor
             return mode;
         }
 
+        public static void LoadSettings()
+        {
+        }
+
+        public static void OpenRig()
+        {
+        }
+
         public static void ChangeFrequency(double mhz, bool setBand, bool setMode)
         {
         }

@@ -1,5 +1,7 @@
 namespace ZalleDor
 {
+    using System.Windows.Forms;
+
     public static class SuperCheckPartial
     {
         public static bool SCPEnabled = false;
@@ -10,6 +12,13 @@ namespace ZalleDor
         }
 
         public static void OpenSCPFile()
+        {
+        }
+
+        /// <summary>
+        /// Shows the known calls that contain the typed text, in the box or on frmSCP.
+        /// </summary>
+        public static void ShowMatches(string partial, RichTextBox box)
         {
         }
     }

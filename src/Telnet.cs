@@ -9,6 +9,10 @@ namespace ZalleDor
             DXCluster
         }
 
+        public void LoadSettings()
+        {
+        }
+
         public bool TelnetEnabled()
         {
             return false;

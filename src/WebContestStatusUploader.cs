@@ -9,6 +9,10 @@ namespace ZalleDor
         public static string Q20 = "";
         public static string Q60 = "";
 
+        public static void LoadSettings()
+        {
+        }
+
         public static void MinuteTick()
         {
         }
