@@ -975,6 +975,7 @@ namespace ZalleDor
 
         private void txtEntryCall_TextChanged(object sender, EventArgs e)
         {
+            SuperCheckPartial.ShowMatches(txtEntryCall.Text, rtbSuperCP);
         }
 
         private void btnLogContact_Click(object sender, EventArgs e)
