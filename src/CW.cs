@@ -28,6 +28,8 @@ namespace ZalleDor
 
         public static void APIProcessCWCommands(string command)
         {
+            // The text after "RI:" is one rigctld command.
+            RigInterface.RigCommand(command.Substring(3));
         }
     }
 
