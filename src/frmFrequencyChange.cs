@@ -18,6 +18,7 @@ namespace ZalleDor
             Text = "Frequency (kHz or MHz)";
             ClientSize = new Size(220, 60);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.CenterScreen;
             txtFrequency.KeyDown += txtFrequency_KeyDown;
             Controls.AddRange(new Control[] { txtFrequency, lblMessage });
         }
