@@ -107,7 +107,7 @@ namespace ZalleDor
 
         public static void ChangeFrequency(double mhz, bool setBand, bool setMode)
         {
-            RigCommand("F " + ((long)Math.Round(mhz * 1000000)).ToString(CultureInfo.InvariantCulture));
+            RigCommand("F " + (long)Math.Round(mhz * 1000000));
         }
     }
 }
