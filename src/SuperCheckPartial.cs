@@ -55,9 +55,10 @@ namespace ZalleDor
                 }
                 return;
             }
-            // Shown only while there are matches, since the box covers the possible duplicates.
+            // Shown, over the possible duplicates, only while there are matches.
             box.Text = string.Join("  ", matches);
             box.Visible = matches.Count > 0;
+            box.BringToFront();
         }
     }
 }

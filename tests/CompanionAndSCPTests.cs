@@ -18,7 +18,7 @@ public class CompanionAndSCPTests
     public void LeavingTheCallNotesACountryNewInTheCompanionLogAndGoesOnWhenItIsStopped()
     {
         string log = Path.GetTempFileName();
-        File.WriteAllText(log, "CALL,COUNTRYWORKED,BAND\nJA1XYZ,Japan,10\n");
+        File.WriteAllText(log, "CALL,COUNTRYWORKED,BAND\nJA1XYZ,Japan,10\nJA2XYZ,Japan,10\n");
         string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/companionlog.py");
         Process p = Process.Start("python3", stub + " " + log + " 47001");
         Form1 f = TestApp.Start(Folder("CompanionLogPort=47001\n"));
@@ -62,9 +62,14 @@ public class CompanionAndSCPTests
             RichTextBox box = TestApp.Get<RichTextBox>(f, "rtbSuperCP");
             call.Text = "1AB";
             Assert.True(box.Visible);
+            // Laid over the possible duplicates label, so it must be in front of it.
+            Assert.True(f.Controls.GetChildIndex(box) < f.Controls.GetChildIndex(TestApp.Get<Label>(f, "lblPossibleDuplicates")));
             Assert.Equal("K1ABC  JA1ABC", box.Text);
             call.Text = "1";
             Assert.False(box.Visible);
+            Assert.Equal("", box.Text);
+            SuperCheckPartial.SCPEnabled = false;
+            call.Text = "1AB";
             Assert.Equal("", box.Text);
         }
         finally
