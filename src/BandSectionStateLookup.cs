@@ -1,6 +1,10 @@
 namespace ZalleDor
 {
+    using System;
+    using System.Collections.Generic;
     using System.Globalization;
+    using System.IO;
+    using System.Text.RegularExpressions;
 
     public static class BandSectionStateLookup
     {
@@ -28,9 +32,16 @@ namespace ZalleDor
             return "";
         }
 
+        private static List<string> Prefixes;
+
+        /// <summary>
+        /// The section of a Canadian prefix such as VE3 or VA3 (ON), or "" when it names none.
+        /// </summary>
         public static string CanadianSectionFromCall(string prefix, int option)
         {
-            return "";
+            string table = " VE1NS VE2QC VE3ON VE4MB VE5SK VE6AB VE7BC VE8NT VE9NB VO1NF VO2LB VY0NU VY1YT VY2PE";
+            int i = table.IndexOf(" " + prefix.Replace("VA", "VE"), StringComparison.Ordinal);
+            return prefix.Length == 3 && i > -1 ? table.Substring(i + 4, 2) : "";
         }
 
         /// <summary>
@@ -38,7 +49,29 @@ namespace ZalleDor
         /// </summary>
         public static string CountryFromCall(string call)
         {
-            return "";
+            if (Prefixes == null)
+            {
+                // prefix,country lines shipped beside the program
+                Prefixes = FileFunctions.ReadAsciiFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prefixes.txt"), true);
+            }
+            string best = ",";
+            foreach (string line in Prefixes)
+            {
+                // the longest prefix the call starts with wins, so KL7 is Alaska, not USA
+                if (line.IndexOf(',') > best.IndexOf(',') && call.StartsWith(line.Substring(0, line.IndexOf(',')), StringComparison.Ordinal))
+                {
+                    best = line;
+                }
+            }
+            return best.Substring(best.IndexOf(',') + 1);
+        }
+
+        /// <summary>
+        /// The prefix of a call up to its digits: K1 for K1ABC, VE3 for VE3ABC, 9A2 for 9A2AA.
+        /// </summary>
+        public static string PrefixFromCall(string call)
+        {
+            return Regex.Match(call, "^[A-Z0-9]?[A-Z]+[0-9]+").Value;
         }
     }
 }

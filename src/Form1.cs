@@ -975,6 +975,18 @@ namespace ZalleDor
 
         private void txtEntryCall_TextChanged(object sender, EventArgs e)
         {
+            txtEntryPrefix.Text = BandSectionStateLookup.PrefixFromCall(txtEntryCall.Text);
+            txtEntryCountryWorked.Text = BandSectionStateLookup.CountryFromCall(txtEntryCall.Text);
+            // Each logged call once that starts with, or with the box checked contains, the text.
+            List<string> calls = new List<string>();
+            foreach (VariablesQSORecord q in QSOList.QSOlist)
+            {
+                if (txtEntryCall.TextLength > 0 && !calls.Contains(q.fldCall) && (chkAnyPortionOfCall.Checked ? q.fldCall.Contains(txtEntryCall.Text) : q.fldCall.StartsWith(txtEntryCall.Text, StringComparison.Ordinal)))
+                {
+                    calls.Add(q.fldCall);
+                }
+            }
+            lblPossibleDuplicates.Text = string.Join(" ", calls);
             SuperCheckPartial.ShowMatches(txtEntryCall.Text, rtbSuperCP);
         }
 
@@ -1004,6 +1016,15 @@ namespace ZalleDor
 
         private void FillFieldsWhenTabbingFromCallField()
         {
+            string rst = RigInterface.PH_CWorDig(Variables.currentMode) == "PH" ? "59" : "599";
+            if (txtEntryRSTS.TextLength == 0)
+            {
+                txtEntryRSTS.Text = rst;
+            }
+            if (txtEntryRSTR.TextLength == 0)
+            {
+                txtEntryRSTR.Text = rst;
+            }
         }
 
         /// <summary>
@@ -1011,7 +1032,13 @@ namespace ZalleDor
         /// </summary>
         private int DupeCheckForm1TabFromCall()
         {
-            return 0;
+            string mode = RigInterface.PH_CWorDig(Variables.currentMode);
+            int count = QSOList.QSOlist.Count(q => q.fldCall == txtEntryCall.Text && q.fldBand == Variables.currentBand && RigInterface.PH_CWorDig(q.fldMode) == mode);
+            if (count > 0)
+            {
+                lblPossibleDuplicates.Text = "DUPE: " + txtEntryCall.Text + " is already logged on " + Variables.currentBand + " m " + mode + "!";
+            }
+            return count;
         }
 
         private void mnuBandChangeActions()

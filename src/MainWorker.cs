@@ -149,8 +149,19 @@ namespace ZalleDor
         {
         }
 
+        /// <summary>
+        /// Shows the call's watch-list note and whether it uses the online logbook in the small
+        /// dialogue, which stays hidden when there is nothing to say.
+        /// </summary>
         public static void CallTab(TextBox call, Label dialogue, Label possibleDuplicates, Label smallDialogue)
         {
+            string note = WatchList.SearchWatchList(call.Text);
+            if (LoTWUsers.CheckIfInList(call.Text))
+            {
+                note = (note + "  LoTW user").Trim();
+            }
+            smallDialogue.Text = note;
+            smallDialogue.Visible = note.Length > 0;
         }
 
         public static void PlayNeededSpotSound()
