@@ -953,6 +953,17 @@ namespace ZalleDor
         /// </summary>
         public void ContactFromServer(VariablesQSORecord q)
         {
+            // The echo of the entry sent from here confirms it.
+            if (q.fldCall == LastEnteredCall)
+            {
+                TCPEntryVerified = true;
+            }
+            // The server sends every stored contact again at each connect.
+            if (!QSOList.QSOlist.Exists(x => x.fldCall == q.fldCall && x.fldDateStr == q.fldDateStr && x.fldTimeOnStr == q.fldTimeOnStr))
+            {
+                AddContactToLog(q);
+                MainWorker.NeedToList = true;
+            }
         }
 
         private void TextEntryGenericEnterEvent(object sender, EventArgs e)
@@ -1145,6 +1156,10 @@ namespace ZalleDor
 
         private void networkToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (new frmNetwork().ShowDialog(this) == DialogResult.OK)
+            {
+                NBaC.StartClient(this);
+            }
         }
     }
 }

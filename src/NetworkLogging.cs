@@ -1,25 +1,82 @@
 namespace ZalleDor
 {
+    using System.IO;
+    using System.Net.Sockets;
+    using System.Text;
+    using System.Threading;
     using System.Windows.Forms;
 
     public static class NetworkLogging
     {
         public static bool TCPNetworkLogging = false;
+        public static string ServerHost = "127.0.0.1";
+        public static int ServerPort = 7002;
 
         public static void LoadSettings()
         {
+            bool.TryParse(MainWorker.Setting("TCPNetworkLogging", "False"), out TCPNetworkLogging);
+            ServerHost = MainWorker.Setting("TCPServerHost", "127.0.0.1");
+            int.TryParse(MainWorker.Setting("TCPServerPort", "7002"), out ServerPort);
         }
     }
 
+    /// <summary>
+    /// The log server's client: one contact a line, as the log file holds it, both ways.
+    /// </summary>
     public static class NBaC
     {
+        private static TcpClient client;  // set while connected
+        private static int run = 0;  // each StartClient counts up, which ends the earlier loop
+
         public static bool ClientConnectionStatus()
         {
-            return false;
+            return client != null;
         }
 
+        /// <summary>
+        /// Drops any connection and, when TCP networking is on, connects in the background,
+        /// trying again every few seconds while the server is away.
+        /// </summary>
         public static void StartClient(Form f)
         {
+            int thisRun = ++run;
+            if (client != null)
+            {
+                client.Close();
+                client = null;
+            }
+            if (NetworkLogging.TCPNetworkLogging)
+            {
+                new Thread(() => ClientLoop(f, thisRun)) { IsBackground = true }.Start();
+            }
+        }
+
+        // Each line the server sends is a contact for the main window, handed to its own thread.
+        private static void ClientLoop(Form f, int thisRun)
+        {
+            while (thisRun == run)
+            {
+                TcpClient c = new TcpClient();
+                try
+                {
+                    c.Connect(NetworkLogging.ServerHost, NetworkLogging.ServerPort);
+                    client = c;
+                    StreamReader r = new StreamReader(c.GetStream());
+                    string line;
+                    while ((line = r.ReadLine()) != null)
+                    {
+                        VariablesQSORecord q = VariablesQSORecord.FromLogLine(line);
+                        f.BeginInvoke((MethodInvoker)delegate { ((Form1)f).ContactFromServer(q); });
+                    }
+                }
+                catch { }
+                if (client == c)
+                {
+                    client = null;
+                }
+                c.Close();
+                Thread.Sleep(3000);
+            }
         }
 
         /// <summary>
@@ -27,6 +84,12 @@ namespace ZalleDor
         /// </summary>
         public static void SendContact(VariablesQSORecord q)
         {
+            byte[] b = Encoding.UTF8.GetBytes(q.ToLogLine() + "\n");
+            try
+            {
+                client.GetStream().Write(b, 0, b.Length);
+            }
+            catch { }  // no echo comes, so Form1 restores the call after 5 s
         }
     }
 }
