@@ -953,12 +953,11 @@ namespace ZalleDor
         /// </summary>
         public void ContactFromServer(VariablesQSORecord q)
         {
-            // The echo of the entry sent from here confirms it.
             if (q.fldCall == LastEnteredCall)
             {
                 TCPEntryVerified = true;
             }
-            // The server sends every stored contact again at each connect.
+            // The server sends all stored contacts again at each connect.
             if (!QSOList.QSOlist.Exists(x => x.fldCall == q.fldCall && x.fldDateStr == q.fldDateStr && x.fldTimeOnStr == q.fldTimeOnStr))
             {
                 AddContactToLog(q);

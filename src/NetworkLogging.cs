@@ -26,7 +26,7 @@ namespace ZalleDor
     public static class NBaC
     {
         private static TcpClient client;  // set while connected
-        private static int run = 0;  // each StartClient counts up, which ends the earlier loop
+        private static int run = 0;  // StartClient counts up, which ends the earlier loop
 
         public static bool ClientConnectionStatus()
         {
@@ -34,24 +34,20 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Drops any connection and, when TCP networking is on, connects in the background,
-        /// trying again every few seconds while the server is away.
+        /// Drops any connection and, when networking is on, connects in the background, again
+        /// every 3 s while the server is away.
         /// </summary>
         public static void StartClient(Form f)
         {
             int thisRun = ++run;
-            if (client != null)
-            {
-                client.Close();
-                client = null;
-            }
+            client?.Close();
+            client = null;
             if (NetworkLogging.TCPNetworkLogging)
             {
                 new Thread(() => ClientLoop(f, thisRun)) { IsBackground = true }.Start();
             }
         }
 
-        // Each line the server sends is a contact for the main window, handed to its own thread.
         private static void ClientLoop(Form f, int thisRun)
         {
             while (thisRun == run)
@@ -89,7 +85,7 @@ namespace ZalleDor
             {
                 client.GetStream().Write(b, 0, b.Length);
             }
-            catch { }  // no echo comes, so Form1 restores the call after 5 s
+            catch { }
         }
     }
 }

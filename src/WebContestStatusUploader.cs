@@ -27,8 +27,8 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Counts minutes and, when upload is on and due, posts the score to the scoreboard; after a
-        /// failed post the count is kept, so the next minute tries again.
+        /// Counts minutes; when upload is on and due, posts the score. A failed post is tried again
+        /// the next minute.
         /// </summary>
         public static async void MinuteTick()
         {
@@ -45,7 +45,7 @@ namespace ZalleDor
             catch (Exception ex)
             {
                 Form f = Application.OpenForms[0];
-                FormFunctions.SetTextToControl(f, f.Controls.Find("lblDialogue", true)[0], "Live score upload to " + ScoreUploadAddress + " failed: " + ex.Message, 0, true);
+                FormFunctions.SetTextToControl(f, f.Controls.Find("lblDialogue", true)[0], "Live score upload failed: " + ex.Message, 0, true);
             }
         }
     }

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
-# Stand-in for the TCP log server, another computer's program that networked copies of the
-# logger join. A contact is one log-file line. It keeps the contacts it receives, sends them all
-# to a client that connects, and sends each new one to every client (the sender's echo included).
+# Stand-in for the TCP log server of networked logging; a contact is one log-file line. Keeps
+# the contacts it receives, sends them all to a client that connects, and each new one to every
+# client (the sender's echo included).
 # Usage: python3 logserver.py [PORT]   (default 7002, on 127.0.0.1)
 import socketserver, sys, threading
 

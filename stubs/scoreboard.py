@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
-# Stand-in for the live scoreboard web server: accepts the logger's form-encoded score posts
-# (call, qsos, mults, points, score, q20, q60) and prints what each one held.
+# Stand-in for the live scoreboard web server: accepts the score posts (form-encoded) and
+# prints what each one held.
 # Usage: python3 scoreboard.py [PORT]   (default 7003, on 127.0.0.1)
 import sys
 from http.server import BaseHTTPRequestHandler, HTTPServer

@@ -74,10 +74,10 @@ public class NetworkTests
             foreach (frmNetwork o in Application.OpenForms.OfType<frmNetwork>().ToArray())
             {
                 answer.Stop();
-                TestApp.Get<CheckBox>(o, "chkUpload").Checked = true;
-                TestApp.Get<TextBox>(o, "txtAddress").Text = "http://127.0.0.1:47003/";
-                TestApp.Get<TextBox>(o, "txtMinutes").Text = "2";
-                TestApp.Get<Button>(o, "btnOK").PerformClick();
+                TestApp.Get<CheckBox>(o, "ScoreUpload").Checked = true;
+                TestApp.Get<TextBox>(o, "ScoreUploadAddress").Text = "http://127.0.0.1:47003/";
+                TestApp.Get<TextBox>(o, "ScoreUploadMinutes").Text = "2";
+                o.AcceptButton.PerformClick();
             }
         };
         try
