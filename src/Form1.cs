@@ -953,6 +953,16 @@ namespace ZalleDor
         /// </summary>
         public void ContactFromServer(VariablesQSORecord q)
         {
+            if (q.fldCall == LastEnteredCall)
+            {
+                TCPEntryVerified = true;
+            }
+            // The server sends all stored contacts again at each connect.
+            if (!QSOList.QSOlist.Exists(x => x.fldCall == q.fldCall && x.fldDateStr == q.fldDateStr && x.fldTimeOnStr == q.fldTimeOnStr))
+            {
+                AddContactToLog(q);
+                MainWorker.NeedToList = true;
+            }
         }
 
         private void TextEntryGenericEnterEvent(object sender, EventArgs e)
@@ -1172,6 +1182,10 @@ namespace ZalleDor
 
         private void networkToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (new frmNetwork().ShowDialog(this) == DialogResult.OK)
+            {
+                NBaC.StartClient(this);
+            }
         }
     }
 }
