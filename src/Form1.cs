@@ -927,6 +927,7 @@ namespace ZalleDor
             tmrMinute.Enabled = true;
             fileTimer.Enabled = true;
             tmrOnStartAfterLoad.Enabled = true;
+            TrackOperatingTime = true;
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
@@ -939,6 +940,45 @@ namespace ZalleDor
         /// </summary>
         private void RecountLog()
         {
+            OtherMultiplierLists.ClearMultiplierLists();
+            MainWorker.CWContactCount = MainWorker.PHContactCount = MainWorker.DIGContactCount = 0;
+            foreach (VariablesQSORecord q in QSOList.QSOlist)
+            {
+                bool section;
+                string mode = CountContact(q, out section);
+                if (section)
+                {
+                    OtherMultiplierLists.AddToListSec(mode, q.fldSPCNum);
+                }
+                else
+                {
+                    OtherMultiplierLists.AddToListDX(mode, q.fldCountryWorked);
+                }
+            }
+            OtherMultiplierLists.RefreshListboxForCurrentBand(this, lstDXMultipliers, RigInterface.PH_CWorDig(Variables.currentMode));
+        }
+
+        /// <summary>
+        /// Counts the contact in its mode and answers that mode (PH, CW or DIG); section is set when
+        /// the contact counts its section rather than its country.
+        /// </summary>
+        private string CountContact(VariablesQSORecord q, out bool section)
+        {
+            string mode = RigInterface.PH_CWorDig(q.fldMode);
+            if (mode == "CW")
+            {
+                MainWorker.CWContactCount++;
+            }
+            else if (mode == "PH")
+            {
+                MainWorker.PHContactCount++;
+            }
+            else
+            {
+                MainWorker.DIGContactCount++;
+            }
+            section = new[] { "USA", "Canada", "Mexico", "Alaska", "Hawaii" }.Contains(q.fldCountryWorked);
+            return mode;
         }
 
         /// <summary>
@@ -946,6 +986,24 @@ namespace ZalleDor
         /// </summary>
         private void AddContactToLog(VariablesQSORecord q)
         {
+            QSOList.QSOlist.Add(q);
+            QSOList.AppendToLogFile(q);
+            bool section;
+            string mode = CountContact(q, out section);
+            if (section)
+            {
+                OtherMultiplierLists.AddSingleToListSec(mode, q.fldSPCNum);
+                if (mode == RigInterface.PH_CWorDig(Variables.currentMode))
+                {
+                    ColorSectionsWorkedSingle(q.fldSPCNum);
+                }
+            }
+            else
+            {
+                OtherMultiplierLists.AddSingleToListDX(mode, q.fldCountryWorked, this, lstDXMultipliers);
+            }
+            MainWorker.ListCallsInMainList(this, listView1, -1);
+            UpdateScoreLabels();
         }
 
         /// <summary>
@@ -967,6 +1025,18 @@ namespace ZalleDor
 
         private void ThisFormTxtEntryKeypressGeneric(object sender, KeyPressEventArgs e)
         {
+            if (e.KeyChar == '\r')
+            {
+                e.KeyChar = '\0';
+                e.Handled = true;
+                LogContact();
+            }
+            else if (e.KeyChar == ' ')
+            {
+                e.KeyChar = '\0';
+                e.Handled = true;
+                SelectNextControl((Control)sender, true, true, false, true);
+            }
         }
 
         private void Form1_KeyDown(object sender, KeyEventArgs e)
@@ -980,26 +1050,93 @@ namespace ZalleDor
 
         private void btnLogContact_Click(object sender, EventArgs e)
         {
+            LogContact();
+        }
+
+        /// <summary>
+        /// Logs the entry after the checks: to the log server when networking over TCP, which
+        /// echoes it back, otherwise straight into the local log.
+        /// </summary>
+        private void LogContact()
+        {
+            // An entry still waiting for the server's echo holds off the next one.
+            if (!TCPEntryVerified || !PreLogCheck())
+            {
+                return;
+            }
+            DateTime now = GetAndSetSystemTime.GetCurrentSystemDateAndTimeFormatted();
+            VariablesQSORecord q = new VariablesQSORecord
+            {
+                fldDateStr = PostContestMode ? txtEntryDate.Text : now.ToString("yyyy/MM/dd"),
+                fldTimeOnStr = PostContestMode ? txtEntryTimeOn.Text : now.ToString("HH:mm"),
+                fldCall = txtEntryCall.Text,
+                fldBand = txtEntryBand.TextLength > 0 ? txtEntryBand.Text : Variables.currentBand,
+                fldMode = txtEntryMode.TextLength > 0 ? txtEntryMode.Text.ToUpper() : Variables.currentMode,
+                fldFrequency = txtEntryFrequency.Text,
+                fldRSTS = txtEntryRSTS.Text,
+                fldRSTR = txtEntryRSTR.Text,
+                fldSPCNum = txtEntrySpcNum.Text,
+                fldNameR = txtEntryNameR.Text,
+                fldCountryWorked = txtEntryCountryWorked.Text,
+                fldPrefix = txtEntryPrefix.Text,
+                fldComputerName = Dns.GetHostName()
+            };
+            if (NetworkLogging.TCPNetworkLogging)
+            {
+                LastEnteredCall = q.fldCall;
+                TCPEntryVerified = false;
+                TCPSecondsElapsedForVerification = 0;
+                NBaC.SendContact(q);
+            }
+            else
+            {
+                AddContactToLog(q);
+            }
+            ClearLocalAllEntryTextBoxes();
+            txtEntryCall.Focus();
         }
 
         private void btnClear_Click(object sender, EventArgs e)
         {
+            ClearLocalAllEntryTextBoxes();
+            txtEntryCall.Focus();
         }
 
+        /// <summary>
+        /// Empties the boxes of the contact; band, mode, frequency, date and time stay for the next.
+        /// </summary>
         private void ClearLocalAllEntryTextBoxes()
         {
+            foreach (TextBox t in new[] { txtEntryCall, txtEntryRSTS, txtEntryRSTR, txtEntrySpcNum, txtEntryNameR, txtEntryCountryWorked, txtEntryPrefix, txtEntryClass, txtEntryComments, txtEntryState, txtEntryCountyR })
+            {
+                t.Clear();
+            }
         }
 
         private void listView1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            btnDelete.Visible = listView1.SelectedItems.Count > 0;
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
+            if (listView1.SelectedItems.Count > 0)
+            {
+                QSOList.QSOlist.Remove((VariablesQSORecord)listView1.SelectedItems[0].Tag);
+                QSOList.WriteLogFile();
+                RecountLog();
+                ColorSectionsWorkedOnLoad();
+                MainWorker.ListCallsInMainList(this, listView1, -1);
+                UpdateScoreLabels();
+            }
+            btnDelete.Visible = false;
+            txtEntryCall.Focus();
         }
 
         private void radioButtonLast20_CheckedChanged(object sender, EventArgs e)
         {
+            MainWorker.ListCallsInMainList(this, listView1, -1);
+            txtEntryCall.Focus();
         }
 
         private void FillFieldsWhenTabbingFromCallField()

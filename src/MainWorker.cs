@@ -126,27 +126,90 @@ namespace ZalleDor
             NBaC.StartClient(f);
         }
 
+        /// <summary>
+        /// Lists the log newest first; a count of -1 follows the form's Last 20 / All choice.
+        /// </summary>
         public static void ListCallsInMainList(Form f, ListView lv, int count)
         {
+            ListingNow = true;
+            NeedToList = false;
+            if (count < 0)
+            {
+                count = ((RadioButton)f.Controls.Find("radioButtonLast20", true)[0]).Checked ? 20 : int.MaxValue;
+            }
+            lv.BeginUpdate();
+            lv.Items.Clear();
+            for (int i = QSOList.QSOlist.Count - 1; i > -1 && lv.Items.Count < count; i--)
+            {
+                VariablesQSORecord q = QSOList.QSOlist[i];
+                if (!ListCurrentBandOnly || q.fldBand == Variables.currentBand)
+                {
+                    // The record rides in the Tag so Delete removes exactly this contact.
+                    lv.Items.Add(new ListViewItem(new[] { q.fldDateStr, q.fldTimeOnStr, q.fldCall, q.fldBand, q.fldMode, q.fldRSTS, q.fldRSTR, q.fldSPCNum, q.fldNameR, q.fldCountryWorked }) { Tag = q });
+                }
+            }
+            lv.EndUpdate();
+            ListingNow = false;
         }
 
+        /// <summary>
+        /// Clears the old warnings and trims the call; a call of anything but letters, digits
+        /// and "/" is refused, since a quote or comma would break its line in the log file.
+        /// </summary>
         public static bool PreLogCheck(TextBox call, Label dialogue, Label possibleDuplicates)
         {
+            possibleDuplicates.Text = "";
+            call.Text = call.Text.Trim();
+            foreach (char c in call.Text)
+            {
+                if (!char.IsLetterOrDigit(c) && c != '/')
+                {
+                    System.Media.SystemSounds.Beep.Play();
+                    dialogue.Text = call.Text + " is not a valid call sign.";
+                    call.Focus();
+                    return false;
+                }
+            }
             return true;
         }
 
+        /// <summary>
+        /// The serial number for the next contact (next) or the last one, such as "007".
+        /// </summary>
         public static string DetermineSerialNumberSent(bool next)
         {
-            return "";
+            return (QSOList.QSOlist.Count + (next ? 1 : 0)).ToString("000");
         }
 
+        /// <summary>
+        /// How many contacts sent this section, per mode, such as "CW: 2  PH: 1".
+        /// </summary>
         public static string SectionContactTotals(string section)
         {
-            return "";
+            int cw = 0, ph = 0;
+            foreach (VariablesQSORecord q in QSOList.QSOlist)
+            {
+                if (q.fldSPCNum == section)
+                {
+                    if (RigInterface.PH_CWorDig(q.fldMode) == "PH")
+                    {
+                        ph++;
+                    }
+                    else
+                    {
+                        cw++;
+                    }
+                }
+            }
+            return "CW: " + cw + "  PH: " + ph;
         }
 
         public static void CopyLastContactToClipboard()
         {
+            if (QSOList.QSOlist.Count > 0)
+            {
+                Clipboard.SetText(QSOList.QSOlist[QSOList.QSOlist.Count - 1].ToLogLine());
+            }
         }
 
         public static void CallTab(TextBox call, Label dialogue, Label possibleDuplicates, Label smallDialogue)
