@@ -26,7 +26,7 @@ namespace ZalleDor
             lv.Items.Clear();
             foreach (VariablesQSORecord q in QSOList.QSOlist.FindAll(match))
             {
-                lv.Items.Add(new ListViewItem(new[] { q.fldDateStr, q.fldTimeOnStr, q.fldCall, q.fldBand, q.fldMode, q.fldRSTS, q.fldRSTR, q.fldSPCNum, q.fldNameR, q.fldCountryWorked }));
+                lv.Items.Add(new ListViewItem(new[] { q.fldDateStr, q.fldTimeOnStr, q.fldCall, q.fldBand, q.fldMode, q.fldRSTS, q.fldRSTR, q.fldSPCNum, q.fldNameR, q.fldCountryWorked }) { Tag = q });
             }
         }
     }
