@@ -919,6 +919,7 @@ namespace ZalleDor
             listPreviousContactsToolStripMenuItem.Checked = Variables.ListPreviousMatchesOnCallTab;
             RecountLog();
             mnuBandChangeActions();
+            ModeChangeActions(Variables.currentMode);
             MainWorker.ListCallsInMainList(this, listView1, -1);
             UpdateScoreLabels();
             ColorSectionsWorkedOnLoad();
@@ -1016,115 +1017,210 @@ namespace ZalleDor
 
         private void mnuBandChangeActions()
         {
+            string[] bands = { "160", "80", "60", "40", "30", "20", "17", "15", "12", "10", "6", "2", "1.25", "70", "33", "23", "13", "9", "6cm", "3" };
+            for (int i = 0; i < bands.Length; i++)
+            {
+                ((ToolStripMenuItem)mnuBand160.Owner.Items[i]).Checked = bands[i] == Variables.currentBand;
+            }
+            lblBand.Text = Variables.currentBand;
+            txtEntryBand.Text = Variables.currentBand;
+            if (MainWorker.ListCurrentBandOnly)
+            {
+                MainWorker.ListCallsInMainList(this, listView1, -1);
+            }
         }
 
         private void mnuBand160_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "160";
+            mnuBandChangeActions();
         }
 
         private void mnuBand80_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "80";
+            mnuBandChangeActions();
         }
 
         private void mnuBand60_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "60";
+            mnuBandChangeActions();
         }
 
         private void mnuBand40_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "40";
+            mnuBandChangeActions();
         }
 
         private void mnuBand30_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "30";
+            mnuBandChangeActions();
         }
 
         private void mnuBand20_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "20";
+            mnuBandChangeActions();
         }
 
         private void mnuBand17_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "17";
+            mnuBandChangeActions();
         }
 
         private void mnuBand15_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "15";
+            mnuBandChangeActions();
         }
 
         private void mnuBand12_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "12";
+            mnuBandChangeActions();
         }
 
         private void mnuBand10_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "10";
+            mnuBandChangeActions();
         }
 
         private void mnuBand6_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "6";
+            mnuBandChangeActions();
         }
 
         private void mnuBand2_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "2";
+            mnuBandChangeActions();
         }
 
         private void mnuBand125_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "1.25";
+            mnuBandChangeActions();
         }
 
         private void mnuBand70_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "70";
+            mnuBandChangeActions();
         }
 
         private void mnuBand33_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "33";
+            mnuBandChangeActions();
         }
 
         private void mnuBand23_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "23";
+            mnuBandChangeActions();
         }
 
         private void mnuBand13_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "13";
+            mnuBandChangeActions();
         }
 
         private void mnuBand9_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "9";
+            mnuBandChangeActions();
         }
 
         private void mnuBand6cm_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "6cm";
+            mnuBandChangeActions();
         }
 
         private void mnuBand3_Click(object sender, EventArgs e)
         {
+            Variables.currentBand = "3";
+            mnuBandChangeActions();
         }
 
         private void mnuModeCW_Click(object sender, EventArgs e)
         {
+            ModeChangeActions("CW");
         }
 
         private void mnuModePH_Click(object sender, EventArgs e)
         {
+            ModeChangeActions("SSB");
         }
 
         private void mnuModeDIG_Click(object sender, EventArgs e)
         {
+            ModeChangeActions("RTTY");
+        }
+
+        /// <summary>
+        /// Shows the mode, and the DX list and section colours of its multipliers.
+        /// </summary>
+        private void ModeChangeActions(string mode)
+        {
+            Variables.currentMode = mode;
+            lblMode.Text = mode;
+            txtEntryMode.Text = mode;
+            OtherMultiplierLists.RefreshListboxForCurrentBand(this, lstDXMultipliers, RigInterface.PH_CWorDig(mode));
+            OtherMultiplierLists.ColorSectionsOnLoad(this);
         }
 
         private void CompletedBandMapClicking()
         {
+            mnuBandChangeActions();
+            ModeChangeActions(Variables.currentMode);
         }
 
+        // Colours and fonts are chosen at the normal window size.
         private bool CheckFormWidthAndHeight()
         {
+            if (WindowState != FormWindowState.Normal)
+            {
+                MessageBox.Show("Please restore this window to its normal size first.");
+                return false;
+            }
             return true;
         }
 
         private void fileTimer_Tick(object sender, EventArgs e)
         {
+            // Held off while a call is typed.
+            if (txtEntryCall.TextLength == 0 && QSOList.FileStamp() != QSOList.LastStamp)
+            {
+                ReloadLog();
+            }
+        }
+
+        private void ReloadLog()
+        {
+            QSOList.LoadLogFile();
+            RecountLog();
+            MainWorker.ListCallsInMainList(this, listView1, -1);
+            UpdateScoreLabels();
+            ModeChangeActions(Variables.currentMode);
         }
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            OpenFileDialog d = new OpenFileDialog { Title = "Open Log File", CheckFileExists = false };
+            if (d.ShowDialog() == DialogResult.OK)
+            {
+                MainWorker.LogFile = d.FileName;
+                MainWorker.SaveSettings();
+                ReloadLog();
+            }
         }
 
         private void ShowSeparateDXForm()

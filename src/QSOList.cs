@@ -10,6 +10,17 @@ namespace ZalleDor
     public static class QSOList
     {
         public static List<VariablesQSORecord> QSOlist = new List<VariablesQSORecord>();
+        // FileStamp() when this program last read or wrote the file.
+        public static string LastStamp = "";
+
+        /// <summary>
+        /// The log file's time and size.
+        /// </summary>
+        public static string FileStamp()
+        {
+            FileInfo fi = new FileInfo(MainWorker.LogFile);
+            return fi.Exists ? fi.LastWriteTimeUtc.Ticks + "/" + fi.Length : "";
+        }
 
         public static void LoadLogFile()
         {
@@ -21,11 +32,18 @@ namespace ZalleDor
                     QSOlist.Add(VariablesQSORecord.FromLogLine(line));
                 }
             }
+            LastStamp = FileStamp();
         }
 
         public static void AppendToLogFile(VariablesQSORecord q)
         {
+            // Lines another computer added since the last read still get loaded.
+            bool unchanged = FileStamp() == LastStamp;
             File.AppendAllText(MainWorker.LogFile, q.ToLogLine() + "\r\n");
+            if (unchanged)
+            {
+                LastStamp = FileStamp();
+            }
         }
 
         public static void WriteLogFile()
@@ -36,6 +54,7 @@ namespace ZalleDor
                 lines.Add(q.ToLogLine());
             }
             File.WriteAllLines(MainWorker.LogFile, lines);
+            LastStamp = FileStamp();
         }
     }
 
