@@ -1183,7 +1183,6 @@ namespace ZalleDor
             ModeChangeActions(Variables.currentMode);
         }
 
-        // Colours and fonts are chosen at the normal window size.
         private bool CheckFormWidthAndHeight()
         {
             if (WindowState != FormWindowState.Normal)

@@ -37,7 +37,7 @@ namespace ZalleDor
 
         public static void AppendToLogFile(VariablesQSORecord q)
         {
-            // Lines another computer added since the last read still get loaded.
+            // Lines others added since the last read stay due for loading.
             bool unchanged = FileStamp() == LastStamp;
             File.AppendAllText(MainWorker.LogFile, q.ToLogLine() + "\r\n");
             if (unchanged)

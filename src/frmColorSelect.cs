@@ -16,7 +16,7 @@ namespace ZalleDor
         public frmColorSelect()
         {
             Text = "Colors and Fonts";
-            ClientSize = new Size(250, 10 + Fields.Length * 30);
+            ClientSize = new Size(250, 40 + Fields.Length * 30);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             for (int i = 0; i < Fields.Length; i++)
             {
@@ -24,6 +24,9 @@ namespace ZalleDor
                 b.Click += btnChoose_Click;
                 Controls.Add(b);
             }
+            Button close = new Button { Text = "Close", DialogResult = DialogResult.Cancel, Location = new Point(165, 10 + Fields.Length * 30) };
+            Controls.Add(close);
+            CancelButton = close;
         }
 
         private void btnChoose_Click(object sender, EventArgs e)

@@ -5,7 +5,7 @@ namespace ZalleDor
     using System.Windows.Forms;
 
     /// <summary>
-    /// Settings > Setup: your call and section, the contest mode and what to do on start. OK saves.
+    /// Settings > Setup: your call and section, the contest mode and the start-up choices.
     /// </summary>
     public class frmSetupSpecific : Form
     {
@@ -53,7 +53,7 @@ namespace ZalleDor
             MainWorker.Settings["SCPEnabled"] = checks[6].Checked.ToString();
             MainWorker.Settings["SCPOnSeparateForm"] = checks[7].Checked.ToString();
             MainWorker.SaveSettings();
-            // Start opens the calls file only when the check was on then.
+            // Start opened it only if on then.
             if (SuperCheckPartial.SCPEnabled)
             {
                 SuperCheckPartial.OpenSCPFile();
