@@ -56,7 +56,7 @@ public class BandModeSetupTests
                 d.Controls["txtCall"].Text = "k1xx";
                 d.Controls["txtState"].Text = "CT";
                 ((ComboBox)d.Controls["cboMode"]).SelectedItem = "CW";
-                ((CheckBox)d.Controls["chk6"]).Checked = true;
+                ((CheckBox)d.Controls["chk7"]).Checked = true;
                 ((Button)d.Controls["btnOK"]).PerformClick();
             }
         };
@@ -66,18 +66,18 @@ public class BandModeSetupTests
             t.Start();
             Call(f, "setupToolStripMenuItem_Click", null, null);
             Assert.Equal("K1XX CT CW", Get<Label>(f, "lblUrCall").Text + " " + Get<Label>(f, "lblUrSec").Text + " " + Get<Label>(f, "lblMode").Text);
-            Assert.Contains("SCPEnabled=True", File.ReadAllText(MainWorker.userPathSettings + "\\Settings.txt"));
+            Assert.Contains("SCPOnSeparateForm=True", File.ReadAllText(MainWorker.userPathSettings + "\\Settings.txt"));
         }
         finally
         {
             f.Close();
             Variables.ModeForThisContest = "";
-            SuperCheckPartial.SCPEnabled = false;
+            SuperCheckPartial.showResultsOnSeperateForm = false;
         }
     }
 
     [Fact]
-    public void ALineAnotherComputerAddsIsLoaded()
+    public void ALineAnotherComputerAddsIsRead()
     {
         Form1 f = Start();
         try
