@@ -155,10 +155,12 @@ namespace ZalleDor
 
         public static void PlayNeededSpotSound()
         {
+            System.Media.SystemSounds.Exclamation.Play();
         }
 
         public static void PlayDXSound()
         {
+            System.Media.SystemSounds.Asterisk.Play();
         }
     }
 }
