@@ -1130,7 +1130,6 @@ namespace ZalleDor
         private void ShowSeparateDXForm()
         {
             new frmDXSpots(txtEntryCall, lvDXSpot) { Owner = this }.Show();
-            txtEntryCall.Focus();
         }
 
         private void dXSpotsSummaryGraphToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1138,58 +1137,40 @@ namespace ZalleDor
             new frmDXSpotsGraph { Owner = this }.Show();
         }
 
-        /// <summary>
-        /// Spots the last logged contact on the cluster, with its section as the comment.
-        /// </summary>
+        // spots the last contact with its section (a DX serial is no use) as the comment
         private void btnSpotLast_Click(object sender, EventArgs e)
         {
-            if (QSOList.QSOlist.Count > 0)
+            VariablesQSORecord q = QSOList.QSOlist.LastOrDefault();
+            double mhz;
+            if (q != null && double.TryParse(q.fldFrequency, out mhz))
             {
-                VariablesQSORecord q = QSOList.QSOlist[QSOList.QSOlist.Count - 1];
-                double mhz = 0;
-                int serial;
-                double.TryParse(q.fldFrequency, out mhz);
-                string comment = int.TryParse(q.fldSPCNum, out serial) ? "" : q.fldSPCNum;
-                MainWorker.telnetWorker.SendLine("DX " + (mhz * 1000).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " " + q.fldCall + " " + comment);
+                MainWorker.telnetWorker.SendLine("DX " + (mhz * 1000).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " " + q.fldCall + " " + (q.fldSPCNum.Any(char.IsDigit) ? "" : q.fldSPCNum));
             }
-            txtEntryCall.Focus();
         }
 
-        private const int MaxDXSpots = 50;
-
-        /// <summary>
-        /// Lists a new cluster spot on top: an older spot of the same call is taken out, and past
-        /// MaxDXSpots the oldest goes and its section label is let go.
-        /// </summary>
+        // a new spot goes on top; the call's older spot, and past 50 spots the oldest, goes
         public void ShowNewDXSpot(VariablesDXSpotRecord dx)
         {
             List<VariablesDXSpotRecord> spots = DXSpotsList.DXSpotslist;
             for (int i = spots.Count - 1; i > -1; i--)
             {
-                bool oldest = i == 0 && spots.Count >= MaxDXSpots;
-                if (oldest || spots[i].dxCall == dx.dxCall)
+                if (spots[i].dxCall == dx.dxCall || i == 0 && spots.Count >= 50)
                 {
-                    if (oldest)
-                    {
-                        RemoveOldSpotCheck(spots[i].dxComments);
-                    }
+                    RemoveOldSpotCheck(spots[i].dxComments);
                     // the rows run newest first, the list oldest first
                     lvDXSpot.Items.RemoveAt(spots.Count - 1 - i);
                     spots.RemoveAt(i);
                 }
             }
             spots.Add(dx);
-            ListViewItem row = new ListViewItem(new[] { DateTime.UtcNow.ToString("HH:mm"), dx.dxCall, dx.dxFrequency, dx.dxQTH, NeededSpotCheck(dx), dx.dxComments });
+            ListViewItem row = lvDXSpot.Items.Insert(0, new ListViewItem(new[] { DateTime.UtcNow.ToString("HH:mm"), dx.dxCall, dx.dxFrequency, dx.dxQTH, NeededSpotCheck(dx), dx.dxComments }));
             if (WatchList.SearchWatchListBool(dx.dxCall))
             {
                 row.BackColor = Color.Yellow;
             }
-            lvDXSpot.Items.Insert(0, row);
             foreach (Form o in OwnedForms)
             {
-                (o as frmDXSpots)?.Fill();
-                (o as frmBandMap)?.Fill();
-                o.Invalidate();
+                o.Refresh();
             }
         }
 

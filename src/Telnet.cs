@@ -4,6 +4,7 @@ namespace ZalleDor
     using System.Collections.Generic;
     using System.Globalization;
     using System.Net.Sockets;
+    using System.Reflection;
     using System.Text;
     using System.Text.RegularExpressions;
     using System.Threading;
@@ -16,25 +17,24 @@ namespace ZalleDor
             DXCluster
         }
 
-        public bool Enabled, KeepAlive, NeededSound, DXSound;
-        public string Host, Port, LoginCall;
+        // saved as "Telnet" + name; the DX spotting form has a box for each
+        public string Host = "127.0.0.1", Port = "7373", LoginCall = "";
+        public bool SpotsOn = false, KeepAlive = true, NeededSpotSound = true, DXSound = false;
         private TcpClient client;
         private int idleMinutes = 0;
 
         public void LoadSettings()
         {
-            Enabled = MainWorker.Setting("TelnetEnabled", "False") == "True";
-            Host = MainWorker.Setting("TelnetHost", "127.0.0.1");
-            Port = MainWorker.Setting("TelnetPort", "7373");
-            LoginCall = MainWorker.Setting("TelnetLoginCall", Variables.userCall);
-            KeepAlive = MainWorker.Setting("TelnetKeepAlive", "True") == "True";
-            NeededSound = MainWorker.Setting("TelnetNeededSpotSound", "True") == "True";
-            DXSound = MainWorker.Setting("TelnetDXSound", "False") == "True";
+            foreach (FieldInfo f in typeof(Telnet).GetFields())
+            {
+                f.SetValue(this, Convert.ChangeType(MainWorker.Setting("Telnet" + f.Name, f.GetValue(new Telnet()).ToString()), f.FieldType));
+            }
+            LoginCall = LoginCall == "" ? Variables.userCall : LoginCall;
         }
 
         public bool TelnetEnabled()
         {
-            return Enabled;
+            return SpotsOn;
         }
 
         public int TelnetDXDataSource()
@@ -47,14 +47,11 @@ namespace ZalleDor
             return KeepAlive;
         }
 
-        /// <summary>
-        /// Called each minute; after 5 minutes without data from the cluster an empty line is sent.
-        /// </summary>
+        // called each minute; every 5 minutes with no data an empty line goes
         public void IncrementKeepAliveCounter()
         {
-            if (++idleMinutes >= 5)
+            if (++idleMinutes % 5 == 0)
             {
-                idleMinutes = 0;
                 SendLine("");
             }
         }
@@ -67,26 +64,11 @@ namespace ZalleDor
             }
         }
 
-        /// <summary>
-        /// Drops any link and, with spotting on, connects to the cluster in the background; each
-        /// spot goes to the main window on its own thread.
-        /// </summary>
         public void OpenTelnet()
         {
-            if (client != null)
-            {
-                client.Close();
-                client = null;
-            }
-            Form1 main = null;
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f is Form1)
-                {
-                    main = (Form1)f;
-                }
-            }
-            if (Enabled && main != null)
+            client?.Close();
+            Form1 main = (Form1)Application.OpenForms[0];
+            if (TelnetEnabled())
             {
                 new Thread(() => ReadCluster(main)) { IsBackground = true }.Start();
             }
@@ -94,85 +76,62 @@ namespace ZalleDor
 
         private void ReadCluster(Form1 main)
         {
-            TcpClient c;
+            TcpClient c = null;
             try
             {
-                c = new TcpClient(Host, int.Parse(Port));
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Could not connect to the DX cluster " + Host + ":" + Port + "\r\n" + ex.Message, "DX Spots", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                return;
-            }
-            client = c;
-            try
-            {
-                NetworkStream ns = c.GetStream();
-                byte[] buf = new byte[4096];
-                string text = "";
-                int n;
-                while (client == c && (n = ns.Read(buf, 0, buf.Length)) > 0)
+                c = client = new TcpClient(Host, int.Parse(Port));
+                string line = "";
+                int ch;
+                while ((ch = c.GetStream().ReadByte()) > -1)
                 {
                     idleMinutes = 0;
-                    text += Encoding.ASCII.GetString(buf, 0, n);
-                    int nl;
-                    while ((nl = text.IndexOf('\n')) > -1)
+                    line += (char)ch;
+                    if (line.EndsWith("login: "))
                     {
-                        VariablesDXSpotRecord dx = ParseSpotLine(text.Substring(0, nl));
-                        text = text.Substring(nl + 1);
+                        SendLine(LoginCall);
+                        line = "";
+                    }
+                    if (ch == '\n')
+                    {
+                        VariablesDXSpotRecord dx = ParseSpotLine(line);
                         if (dx != null)
                         {
                             main.BeginInvoke((MethodInvoker)delegate { main.ShowNewDXSpot(dx); });
                         }
-                    }
-                    // the prompt has no line end
-                    if (text.ToLower().TrimEnd().EndsWith("login:"))
-                    {
-                        text = "";
-                        SendLine(LoginCall);
+                        line = "";
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // told only when the connect fails
+                if (c == null)
+                {
+                    MessageBox.Show(ex.Message, "DX cluster");
+                }
+            }
         }
 
-        /// <summary>
-        /// A spot from a "DX de SPOTTER: 28025.0 CALL comment 1234Z" line, frequency in MHz, or
-        /// null for any other line.
-        /// </summary>
+        // "DX de SPOTTER: 28025.0 CALL comment 1234Z" as a spot (MHz); any other line gives null
         public static VariablesDXSpotRecord ParseSpotLine(string line)
         {
             Match m = Regex.Match(line, @"^DX de [^:]+:\s*([\d.]+)\s+(\S+)\s*(.*?)\s*(\d{4}Z)?\s*$");
-            if (!m.Success)
-            {
-                return null;
-            }
             string call = m.Groups[2].Value.ToUpper();
-            return new VariablesDXSpotRecord
-            {
-                dxCall = call,
-                dxFrequency = (double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) / 1000).ToString(),
-                dxComments = m.Groups[3].Value,
-                dxQTH = BandSectionStateLookup.CountryFromCall(call)
-            };
+            return !m.Success ? null : new VariablesDXSpotRecord { dxCall = call, dxFrequency = (double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) / 1000).ToString(), dxComments = m.Groups[3].Value, dxQTH = BandSectionStateLookup.CountryFromCall(call) };
         }
 
-        /// <summary>
-        /// Sends one line to the cluster; nothing goes while there is no link.
-        /// </summary>
         public void SendLine(string s)
         {
             try
             {
-                byte[] b = Encoding.ASCII.GetBytes(s + "\r\n");
-                client.GetStream().Write(b, 0, b.Length);
+                client.Client.Send(Encoding.ASCII.GetBytes(s + "\r\n"));
             }
             catch { }
         }
 
         public bool PlayNeededSpotAudio()
         {
-            return NeededSound;
+            return NeededSpotSound;
         }
 
         public bool PlayDXAudio()

@@ -12,7 +12,7 @@ public class DXSpotTests
     {
         DXSpotsList.DXSpotslist.Clear();
         string dir = TestApp.NewSettingsFolder();
-        File.WriteAllLines(Path.Combine(dir, "Settings.txt"), new[] { "TelnetEnabled=True", "TelnetPort=17373", "TelnetLoginCall=K1TEST" });
+        File.WriteAllLines(Path.Combine(dir, "Settings.txt"), new[] { "TelnetSpotsOn=True", "TelnetPort=17373", "TelnetLoginCall=K1TEST" });
         string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/dxcluster.py");
         Process p = Process.Start(new ProcessStartInfo("python3", stub + " 17373") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
         string log = "";
