@@ -1137,7 +1137,7 @@ namespace ZalleDor
             new frmDXSpotsGraph { Owner = this }.Show();
         }
 
-        // spots the last contact with its section (a DX serial is no use) as the comment
+        // the section (a DX serial is no use) is the comment
         private void btnSpotLast_Click(object sender, EventArgs e)
         {
             VariablesQSORecord q = QSOList.QSOlist.LastOrDefault();

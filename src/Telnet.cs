@@ -47,7 +47,7 @@ namespace ZalleDor
             return KeepAlive;
         }
 
-        // called each minute; every 5 minutes with no data an empty line goes
+        // every 5 minutes without data an empty line goes
         public void IncrementKeepAliveCounter()
         {
             if (++idleMinutes % 5 == 0)
@@ -67,10 +67,12 @@ namespace ZalleDor
         public void OpenTelnet()
         {
             client?.Close();
-            Form1 main = (Form1)Application.OpenForms[0];
-            if (TelnetEnabled())
+            foreach (Form f in Application.OpenForms)
             {
-                new Thread(() => ReadCluster(main)) { IsBackground = true }.Start();
+                if (SpotsOn && f is Form1 main)
+                {
+                    new Thread(() => ReadCluster(main)) { IsBackground = true }.Start();
+                }
             }
         }
 
@@ -104,7 +106,7 @@ namespace ZalleDor
             }
             catch (Exception ex)
             {
-                // told only when the connect fails
+                // only a failed connect is told
                 if (c == null)
                 {
                     MessageBox.Show(ex.Message, "DX cluster");
