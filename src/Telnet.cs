@@ -17,11 +17,11 @@ namespace ZalleDor
             DXCluster
         }
 
-        // saved as "Telnet" + name; the DX spotting form has a box for each
+        // saved as "Telnet" + name; the DX spotting form shows each
         public string Host = "127.0.0.1", Port = "7373", LoginCall = "";
-        public bool SpotsOn = false, KeepAlive = true, NeededSpotSound = true, DXSound = false;
+        public bool SpotsOn = false, KeepAlive = true, NeededSound = true, DXSound = false;
         private TcpClient client;
-        private int idleMinutes = 0;
+        private int idleMinutes;
 
         public void LoadSettings()
         {
@@ -133,7 +133,7 @@ namespace ZalleDor
 
         public bool PlayNeededSpotAudio()
         {
-            return NeededSpotSound;
+            return NeededSound;
         }
 
         public bool PlayDXAudio()

@@ -4,7 +4,7 @@ namespace ZalleDor
     using System.Windows.Forms;
 
     /// <summary>
-    /// The main window's spot rows; a click puts the call into the call box.
+    /// The main window's spots; a click puts the call in the call box.
     /// </summary>
     public class frmDXSpots : Form
     {

@@ -20,8 +20,8 @@ namespace ZalleDor
             int y = 10;
             foreach (var g in DXSpotsList.DXSpotslist.GroupBy(dx => BandSectionStateLookup.BandFromFrequency(dx.dxFrequency)))
             {
-                e.Graphics.DrawString(g.Key + "m: " + g.Count(), Font, Brushes.Black, 5, y);
-                e.Graphics.FillRectangle(Brushes.SteelBlue, 70, y, g.Count() * 5, 15);
+                e.Graphics.DrawString(g.Key + "m " + g.Count(), Font, Brushes.Black, 5, y);
+                e.Graphics.FillRectangle(Brushes.SteelBlue, 70, y, g.Count() * 200 / DXSpotsList.DXSpotslist.Count, 15);
                 y += 20;
             }
         }

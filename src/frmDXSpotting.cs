@@ -19,7 +19,7 @@ namespace ZalleDor
                 object v = f.GetValue(MainWorker.telnetWorker);
                 Control c = v is bool ? new CheckBox { Checked = (bool)v } : new TextBox { Text = (string)v };
                 c.Name = f.Name;
-                c.SetBounds(120, y, 130, 22);
+                c.Location = new Point(120, y);
                 Controls.Add(c);
                 Controls.Add(new Label { Text = f.Name, Location = new Point(10, y + 3) });
                 y += 28;

@@ -29,6 +29,6 @@ class Client(socketserver.StreamRequestHandler):
 
 socketserver.ThreadingTCPServer.allow_reuse_address = socketserver.ThreadingTCPServer.daemon_threads = True
 server = socketserver.ThreadingTCPServer(('127.0.0.1', int((sys.argv + ['7373'])[1])), Client)
-print('DX cluster stand-in on', server.server_address, flush=True)
+print('listening on', server.server_address, flush=True)
 threading.Thread(target=lambda: [post('SYSOP', line) for line in sys.stdin], daemon=True).start()
 server.serve_forever()
