@@ -1398,14 +1398,49 @@ namespace ZalleDor
 
         private void ShowSeparateDXForm()
         {
+            new frmDXSpots(txtEntryCall, lvDXSpot) { Owner = this }.Show();
         }
 
         private void dXSpotsSummaryGraphToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            new frmDXSpotsGraph { Owner = this }.Show();
         }
 
+        // the section (a DX serial is no use) is the comment
         private void btnSpotLast_Click(object sender, EventArgs e)
         {
+            VariablesQSORecord q = QSOList.QSOlist.LastOrDefault();
+            double mhz;
+            if (q != null && double.TryParse(q.fldFrequency, out mhz))
+            {
+                MainWorker.telnetWorker.SendLine("DX " + (mhz * 1000).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " " + q.fldCall + " " + (q.fldSPCNum.Any(char.IsDigit) ? "" : q.fldSPCNum));
+            }
+        }
+
+        // a new spot goes on top; the call's older spot, and past 50 spots the oldest, goes
+        public void ShowNewDXSpot(VariablesDXSpotRecord dx)
+        {
+            List<VariablesDXSpotRecord> spots = DXSpotsList.DXSpotslist;
+            for (int i = spots.Count - 1; i > -1; i--)
+            {
+                if (spots[i].dxCall == dx.dxCall || i == 0 && spots.Count >= 50)
+                {
+                    RemoveOldSpotCheck(spots[i].dxComments);
+                    // the rows run newest first, the list oldest first
+                    lvDXSpot.Items.RemoveAt(spots.Count - 1 - i);
+                    spots.RemoveAt(i);
+                }
+            }
+            spots.Add(dx);
+            ListViewItem row = lvDXSpot.Items.Insert(0, new ListViewItem(new[] { DateTime.UtcNow.ToString("HH:mm"), dx.dxCall, dx.dxFrequency, dx.dxQTH, NeededSpotCheck(dx), dx.dxComments }));
+            if (WatchList.SearchWatchListBool(dx.dxCall))
+            {
+                row.BackColor = Color.Yellow;
+            }
+            foreach (Form o in OwnedForms)
+            {
+                o.Refresh();
+            }
         }
 
         private void tmrWinkeyStatus_Tick(object sender, EventArgs e)
