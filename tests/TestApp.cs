@@ -24,6 +24,9 @@ static class TestApp
 
     public static Form1 Start(string settingsFolder = null)
     {
+        // As in a new process, the program-wide values start from their defaults.
+        typeof(Variables).TypeInitializer.Invoke(null, null);
+        typeof(MainWorker).TypeInitializer.Invoke(null, null);
         MainWorker.userPathSettings = settingsFolder ?? NewSettingsFolder();
         Form1 f = new Form1();
         System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
