@@ -8,10 +8,6 @@ namespace ZalleDor
     using System.Windows.Forms;
     using NAudio.Wave;
 
-    /// <summary>
-    /// CW sent through a Winkeyer on a serial port (KeyingOption 3; 0 = none), and the phone F1
-    /// message played from a WAV file.
-    /// </summary>
     public static class CW
     {
         public static int KeyingOption = 0;
@@ -19,74 +15,46 @@ namespace ZalleDor
         public static bool keyboardSending = false;
         public static bool ShowMiniOnStartup = false;
         public static string RSTSentField = "";
-        public static string PortName = "";
-        public static int Speed = 20;
-        public static bool LoopEnabled = false;
-        public static int LoopDelay = 3;
-        public static string PhoneF1File = "";
-        // Set by a stop, so the loop is not re-armed when the keyer then reports idle.
-        public static bool Stopped = false;
-        public const string RSTTag = "{RST}";
+        public static string PortName, PhoneF1File;
+        public static int Speed, LoopDelay;
+        public static bool LoopEnabled;
         static Stream port, status;
-        static WaveOutEvent player;
 
         public static void LoadSettings()
         {
-            KeyingOption = int.Parse(MainWorker.Setting("CWKeying", "0"));
+            KeyingOption = MainWorker.Setting("CWWinkeyer", "") == "True" ? 3 : 0;
             PortName = MainWorker.Setting("CWPort", "COM1");
-            Speed = int.Parse(MainWorker.Setting("CWSpeed", "20"));
+            int.TryParse(MainWorker.Setting("CWSpeed", "20"), out Speed);
             F1String = MainWorker.Setting("CWF1", "CQ TEST");
-            LoopEnabled = MainWorker.Setting("CWLoop", "False") == "True";
-            LoopDelay = int.Parse(MainWorker.Setting("CWLoopDelay", "3"));
-            ShowMiniOnStartup = MainWorker.Setting("CWShowMini", "False") == "True";
+            LoopEnabled = MainWorker.Setting("CWLoop", "") == "True";
+            int.TryParse(MainWorker.Setting("CWLoopDelay", "3"), out LoopDelay);
+            ShowMiniOnStartup = MainWorker.Setting("CWShowMini", "") == "True";
             PhoneF1File = MainWorker.Setting("PhoneF1Wav", "");
         }
 
-        public static void SaveSettings()
-        {
-            MainWorker.Settings["CWKeying"] = KeyingOption.ToString();
-            MainWorker.Settings["CWPort"] = PortName;
-            MainWorker.Settings["CWSpeed"] = Speed.ToString();
-            MainWorker.Settings["CWF1"] = F1String;
-            MainWorker.Settings["CWLoop"] = LoopEnabled.ToString();
-            MainWorker.Settings["CWLoopDelay"] = LoopDelay.ToString();
-            MainWorker.Settings["CWShowMini"] = ShowMiniOnStartup.ToString();
-            MainWorker.Settings["PhoneF1Wav"] = PhoneF1File;
-            MainWorker.SaveSettings();
-        }
-
-        /// <summary>
-        /// Sends the text to the keyer, the RST tag replaced by the RST sent; the keyer is busy
-        /// until its status byte says idle. Nothing is sent with keying none.
-        /// </summary>
+        // {RST} becomes the RST sent; busy until the keyer says idle.
         public static void SendBuffer(string text, Label smallDialogue)
         {
-            if (KeyingOption != 3)
-            {
-                return;
-            }
             try
             {
-                if (port == null)
+                if (KeyingOption == 3)
                 {
-                    OpenPort();
+                    if (port == null)
+                    {
+                        OpenPort();
+                    }
+                    Winkey.WKStatus = 4;
+                    Write(Encoding.ASCII.GetBytes(text.Replace("{RST}", RSTSentField).ToUpper()));
                 }
-                Stopped = false;
-                Winkey.WKStatus = 4;
-                Write(Encoding.ASCII.GetBytes(text.Replace(RSTTag, RSTSentField).ToUpper()));
             }
             catch (Exception ex)
             {
                 port = null;
-                smallDialogue.Text = "Winkeyer on " + PortName + ": " + ex.Message;
+                smallDialogue.Text = PortName + ": " + ex.Message;
                 smallDialogue.Visible = true;
             }
         }
 
-        /// <summary>
-        /// Opens the port at 1200 baud, starts reading the keyer's bytes, then sends host open
-        /// and the speed.
-        /// </summary>
         static void OpenPort()
         {
             try
@@ -97,14 +65,12 @@ namespace ZalleDor
             }
             catch (IOException) when (PortName.StartsWith("/"))
             {
-                // Mono cannot set the modem lines of a pty (a virtual port): it is opened as a
-                // file, one stream each way.
+                // Mono cannot set a pty's modem lines: it opens as a file.
                 port = new FileStream(PortName, FileMode.Open, FileAccess.Write, FileShare.ReadWrite);
                 status = new FileStream(PortName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             }
-            Stream s = status;
-            new Thread(() => ReadStatus(s)) { IsBackground = true }.Start();
-            Write(new byte[] { 0, 2, 2, (byte)Speed });
+            new Thread(ReadStatus) { IsBackground = true }.Start(status);
+            Write(new byte[] { 0, 2, 2, (byte)Speed });   // host open, speed
         }
 
         static void Write(byte[] bytes)
@@ -113,68 +79,46 @@ namespace ZalleDor
             port.Flush();
         }
 
-        /// <summary>
-        /// Status bytes are 11xxxxxx; the low bits say busy, break-in etc., all clear when idle.
-        /// </summary>
-        static void ReadStatus(Stream s)
+        // Status bytes are 11xxxxxx, the low bits 0 when idle.
+        static void ReadStatus(object s)
         {
             try
             {
-                int b;
-                while ((b = s.ReadByte()) >= 0)
+                for (int b; (b = ((Stream)s).ReadByte()) >= 0;)
                 {
-                    if ((b & 0xC0) == 0xC0)
-                    {
-                        Winkey.WKStatus = b & 0x3F;
-                    }
+                    Winkey.WKStatus = b >= 0xC0 ? b & 0x3F : Winkey.WKStatus;
                 }
             }
             catch { }
         }
 
-        /// <summary>
-        /// Clears the keyer's buffer, which stops the sending.
-        /// </summary>
         public static void StopSendingNow()
         {
-            Stopped = true;
             try
             {
-                Write(new byte[] { 0x0A });
+                Write(new byte[] { 0x0A });   // clear the keyer's buffer
             }
             catch { }
         }
 
-        /// <summary>
-        /// Host close, then the port is closed.
-        /// </summary>
         public static void ClosePort()
         {
-            try
-            {
-                Write(new byte[] { 0, 3 });
-                port.Close();
-                status.Close();
-            }
-            catch { }
+            port?.Close();
+            status?.Close();
             port = null;
         }
 
-        /// <summary>
-        /// Plays a WAV file; what stops it (no file, no sound device) is shown in the label.
-        /// </summary>
         public static void PlayWav(string file, Label dialogue)
         {
             try
             {
-                player?.Dispose();
-                player = new WaveOutEvent();
-                player.Init(new WaveFileReader(file));
-                player.Play();
+                WaveOutEvent w = new WaveOutEvent();
+                w.Init(new WaveFileReader(file));
+                w.Play();
             }
             catch (Exception ex)
             {
-                dialogue.Text = "Cannot play " + file + ": " + ex.Message;
+                dialogue.Text = file + ": " + ex.Message;
             }
         }
 

@@ -969,17 +969,13 @@ namespace ZalleDor
         {
         }
 
-        /// <summary>
-        /// F1 sends the CW message (as the loop does) or plays the phone message; Esc stops CW
-        /// and the loop; F12 leaves keyboard CW.
-        /// </summary>
         private void Form1_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F1 && Variables.currentMode == "CW")
             {
                 CWtimerDelay_Tick(sender, e);
             }
-            else if (e.KeyCode == Keys.F1 && RigInterface.PH_CWorDig(Variables.currentMode) == "PH")
+            else if (e.KeyCode == Keys.F1 && Variables.currentMode == "SSB")
             {
                 CW.PlayWav(CW.PhoneF1File, lblDialogue);
             }
@@ -989,10 +985,7 @@ namespace ZalleDor
                 LooptimerDelay.Enabled = false;
                 tmrWinkeyStatus.Enabled = false;
             }
-            else if (e.KeyCode == Keys.F12)
-            {
-                CW.keyboardSending = false;
-            }
+            CW.keyboardSending &= e.KeyCode != Keys.F12;
         }
 
         private void txtEntryCall_TextChanged(object sender, EventArgs e)
@@ -1161,16 +1154,13 @@ namespace ZalleDor
         {
         }
 
-        /// <summary>
-        /// Once the keyer reports idle, the loop (when on and not stopped) sends again after its delay.
-        /// </summary>
         private void tmrWinkeyStatus_Tick(object sender, EventArgs e)
         {
             if (Winkey.WKStatus == 0)
             {
                 tmrWinkeyStatus.Enabled = false;
                 LooptimerDelay.Interval = CW.LoopDelay * 1000;
-                LooptimerDelay.Enabled = CW.LoopEnabled && !CW.Stopped;
+                LooptimerDelay.Enabled = CW.LoopEnabled;
             }
         }
 

@@ -1,52 +1,45 @@
 namespace ZalleDor
 {
     using System;
-    using System.Drawing;
     using System.Windows.Forms;
 
-    /// <summary>
-    /// CW setup: keying (none or Winkeyer), port, speed, the F1 message, the F1 loop and its delay,
-    /// and the mini CW form on start. Save keeps them.
-    /// </summary>
+    // Settings > CW Setup; each box is named after its setting.
     public class frmCW : Form
     {
-        ComboBox cboKeying = new ComboBox { Name = "cboKeying", DropDownStyle = ComboBoxStyle.DropDownList };
-        TextBox txtPort = new TextBox { Name = "txtPort", Text = CW.PortName };
-        NumericUpDown numSpeed = new NumericUpDown { Name = "numSpeed", Minimum = 5, Maximum = 99, Value = CW.Speed };
-        TextBox txtF1 = new TextBox { Name = "txtF1", Text = CW.F1String };
-        CheckBox chkLoop = new CheckBox { Name = "chkLoop", Text = "Loop F1", Checked = CW.LoopEnabled };
-        NumericUpDown numLoopDelay = new NumericUpDown { Name = "numLoopDelay", Minimum = 1, Maximum = 60, Value = CW.LoopDelay };
-        CheckBox chkShowMini = new CheckBox { Name = "chkShowMini", Text = "Show the mini CW form on start", Checked = CW.ShowMiniOnStartup };
-
         public frmCW()
         {
             Text = "CW Setup";
-            ClientSize = new Size(420, 250);
-            cboKeying.Items.AddRange(new object[] { "None", "Winkeyer" });
-            cboKeying.SelectedIndex = CW.KeyingOption == 3 ? 1 : 0;
-            Control[] rows = { cboKeying, txtPort, numSpeed, txtF1, chkLoop, numLoopDelay, chkShowMini };
-            string[] names = { "Keying:", "Serial port:", "Speed (WPM):", "F1 message (" + CW.RSTTag + " = RST sent):", "", "Loop delay (s):", "" };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                Controls.Add(new Label { Text = names[i], Location = new Point(10, 13 + i * 28), AutoSize = true });
-                rows[i].SetBounds(i == 6 ? 10 : 190, 10 + i * 28, i == 6 ? 300 : 220, 22);
-                Controls.Add(rows[i]);
-            }
-            Button btnSave = new Button { Name = "btnSave", Text = "Save", Location = new Point(330, 215) };
-            btnSave.Click += btnSave_Click;
-            Controls.Add(btnSave);
+            Add(new CheckBox { Checked = CW.KeyingOption == 3 }, "CWWinkeyer", "Winkeyer keying", 10);
+            Add(new TextBox { Text = CW.PortName }, "CWPort", "Serial port", 40);
+            Add(new TextBox { Text = CW.Speed.ToString() }, "CWSpeed", "Speed (WPM)", 70);
+            Add(new TextBox { Text = CW.F1String }, "CWF1", "F1 ({RST} = RST sent)", 100);
+            Add(new CheckBox { Checked = CW.LoopEnabled }, "CWLoop", "Loop F1", 130);
+            Add(new TextBox { Text = CW.LoopDelay.ToString() }, "CWLoopDelay", "Loop delay (s)", 160);
+            Add(new CheckBox { Checked = CW.ShowMiniOnStartup }, "CWShowMini", "Mini CW form on start", 190);
+            Button btnOK = new Button { Text = "OK", Top = 220 };
+            btnOK.Click += btnOK_Click;
+            Controls.Add(btnOK);
         }
 
-        private void btnSave_Click(object sender, EventArgs e)
+        private void Add(Control c, string name, string label, int y)
         {
-            CW.KeyingOption = cboKeying.SelectedIndex == 1 ? 3 : 0;
-            CW.PortName = txtPort.Text;
-            CW.Speed = (int)numSpeed.Value;
-            CW.F1String = txtF1.Text;
-            CW.LoopEnabled = chkLoop.Checked;
-            CW.LoopDelay = (int)numLoopDelay.Value;
-            CW.ShowMiniOnStartup = chkShowMini.Checked;
-            CW.SaveSettings();
+            Controls.Add(new Label { Text = label, Top = y + 3, AutoSize = true });
+            c.Name = name;
+            c.SetBounds(140, y, 140, 20);
+            Controls.Add(c);
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            foreach (Control c in Controls)
+            {
+                if (c.Name != "")
+                {
+                    MainWorker.Settings[c.Name] = c is CheckBox ? ((CheckBox)c).Checked.ToString() : c.Text;
+                }
+            }
+            MainWorker.SaveSettings();
+            CW.LoadSettings();
             Close();
         }
     }

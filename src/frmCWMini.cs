@@ -1,32 +1,21 @@
 namespace ZalleDor
 {
     using System;
-    using System.Drawing;
     using System.Windows.Forms;
 
-    /// <summary>
-    /// F1 and Stop buttons, and a box whose typed letters are keyed one by one (keyboard CW,
-    /// left with F12).
-    /// </summary>
+    // F1, Stop, and keyboard CW: each letter typed in the box is keyed.
     public class frmCWMini : Form
     {
-        TextBox call;
         Label smallDialogue;
 
         public frmCWMini(TextBox call, Label smallDialogue)
         {
-            this.call = call;
             this.smallDialogue = smallDialogue;
-            Text = "CW";
-            ClientSize = new Size(260, 70);
-            Button btnF1 = new Button { Name = "btnF1", Text = "F1", Location = new Point(10, 10) };
-            Button btnStop = new Button { Name = "btnStop", Text = "Stop", Location = new Point(95, 10) };
-            TextBox txtKeyboard = new TextBox { Name = "txtKeyboard", Location = new Point(10, 40), Width = 240 };
+            Button btnF1 = new Button { Text = "F1" }, btnStop = new Button { Text = "Stop", Left = 100 };
+            TextBox txtKeyboard = new TextBox { Top = 30, Width = 200 };
             btnF1.Click += btnF1_Click;
             btnStop.Click += btnStop_Click;
-            txtKeyboard.Enter += txtKeyboard_Enter;
             txtKeyboard.KeyPress += txtKeyboard_KeyPress;
-            txtKeyboard.KeyDown += txtKeyboard_KeyDown;
             Controls.AddRange(new Control[] { btnF1, btnStop, txtKeyboard });
         }
 
@@ -40,27 +29,12 @@ namespace ZalleDor
             CW.StopSendingNow();
         }
 
-        private void txtKeyboard_Enter(object sender, EventArgs e)
-        {
-            CW.keyboardSending = true;
-            smallDialogue.Text = "Press F12 to exit keyboard CW.";
-            smallDialogue.Visible = true;
-        }
-
         private void txtKeyboard_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (CW.keyboardSending && !char.IsControl(e.KeyChar))
+            if (!char.IsControl(e.KeyChar))
             {
+                CW.keyboardSending = smallDialogue.Visible = true;
                 CW.SendBuffer(e.KeyChar.ToString(), smallDialogue);
-            }
-        }
-
-        private void txtKeyboard_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.F12)
-            {
-                CW.keyboardSending = false;
-                call.Focus();
             }
         }
     }
