@@ -1052,6 +1052,21 @@ namespace ZalleDor
 
         private void Form1_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.F1 && Variables.currentMode == "CW")
+            {
+                CWtimerDelay_Tick(sender, e);
+            }
+            else if (e.KeyCode == Keys.F1 && Variables.currentMode == "SSB")
+            {
+                CW.PlayWav(CW.PhoneF1File, lblDialogue);
+            }
+            else if (e.KeyCode == Keys.Escape)
+            {
+                CW.StopSendingNow();
+                LooptimerDelay.Enabled = false;
+                tmrWinkeyStatus.Enabled = false;
+            }
+            CW.keyboardSending &= e.KeyCode != Keys.F12;
         }
 
         private void txtEntryCall_TextChanged(object sender, EventArgs e)
@@ -1445,6 +1460,12 @@ namespace ZalleDor
 
         private void tmrWinkeyStatus_Tick(object sender, EventArgs e)
         {
+            if (Winkey.WKStatus == 0)
+            {
+                tmrWinkeyStatus.Enabled = false;
+                LooptimerDelay.Interval = CW.LoopDelay * 1000;
+                LooptimerDelay.Enabled = CW.LoopEnabled;
+            }
         }
 
         private void networkToolStripMenuItem_Click(object sender, EventArgs e)
