@@ -105,7 +105,7 @@ namespace ZalleDor
         {
             port?.Close();
             status?.Close();
-            port = null;
+            port = status = null;
         }
 
         public static void PlayWav(string file, Label dialogue)

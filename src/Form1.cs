@@ -933,6 +933,7 @@ namespace ZalleDor
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            CW.ClosePort();
             MainWorker.SaveSettings();
         }
 
