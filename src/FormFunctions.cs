@@ -60,6 +60,32 @@ namespace ZalleDor
             }
         }
 
+        /// <summary>
+        /// Adds a labelled box to a settings form, named after the setting it holds.
+        /// </summary>
+        public static void AddSettingControl(Form f, Control c, string name, string label, int y)
+        {
+            f.Controls.Add(new Label { Text = label, Location = new Point(10, y + 3), AutoSize = true });
+            c.Name = name;
+            c.SetBounds(170, y, 200, 20);
+            f.Controls.Add(c);
+        }
+
+        /// <summary>
+        /// Keeps the value of every named box of a settings form under its name, and saves them.
+        /// </summary>
+        public static void SaveSettingControls(Form f)
+        {
+            foreach (Control c in f.Controls)
+            {
+                if (c.Name != "")
+                {
+                    MainWorker.Settings[c.Name] = c is CheckBox ? ((CheckBox)c).Checked.ToString() : c.Text;
+                }
+            }
+            MainWorker.SaveSettings();
+        }
+
         public static void SetControlVisibility(Form f, Control c, bool visible)
         {
             if (f.InvokeRequired)
