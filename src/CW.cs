@@ -3,6 +3,7 @@ namespace ZalleDor
     using System;
     using System.IO;
     using System.IO.Ports;
+    using System.Media;
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
@@ -32,8 +33,8 @@ namespace ZalleDor
             PhoneF1File = MainWorker.Setting("PhoneF1Wav", "");
         }
 
-        // {RST} becomes the RST sent; busy until the keyer says idle.
-        public static void SendBuffer(string text, Label smallDialogue)
+        // {RST} becomes the RST sent; busy until the keyer says idle. False when the send failed.
+        public static bool SendBuffer(string text, Label smallDialogue)
         {
             try
             {
@@ -52,7 +53,9 @@ namespace ZalleDor
                 port = null;
                 smallDialogue.Text = PortName + ": " + ex.Message;
                 smallDialogue.Visible = true;
+                return false;
             }
+            return true;
         }
 
         static void OpenPort()
@@ -112,9 +115,13 @@ namespace ZalleDor
         {
             try
             {
-                WaveOutEvent w = new WaveOutEvent();
-                w.Init(new WaveFileReader(file));
-                w.Play();
+                // The reader only checks that the file is a WAV file.
+                using (new WaveFileReader(file))
+                using (SoundPlayer p = new SoundPlayer(file))
+                {
+                    p.Load();
+                    p.Play();
+                }
             }
             catch (Exception ex)
             {

@@ -16,7 +16,7 @@ namespace ZalleDor
 
         public static void LoadSettings()
         {
-            CompanionLogEnabled = MainWorker.Setting("CompanionLogEnabled", "True") == "True";
+            bool.TryParse(MainWorker.Setting("CompanionLogEnabled", "True"), out CompanionLogEnabled);
             CompanionLogHost = MainWorker.Setting("CompanionLogHost", "127.0.0.1");
             int.TryParse(MainWorker.Setting("CompanionLogPort", "7001"), out CompanionLogPort);
         }

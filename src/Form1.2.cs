@@ -435,10 +435,8 @@ private void CWtimerDelay_Tick(object sender, EventArgs e)
             LooptimerDelay.Enabled = false;
             if (Variables.currentMode == "CW")
             {
-                CW.SendBuffer(CW.F1String, lblSmallDialogue);
-
-                // Keying option 3 uses the winkey status timer to follow sending.
-                if (CW.KeyingOption is 3)  // winkey internal interval timer
+                // Keying option 3 uses the winkey status timer to follow sending, unless the send failed.
+                if (CW.SendBuffer(CW.F1String, lblSmallDialogue) && CW.KeyingOption is 3)  // winkey internal interval timer
                 {
                     tmrWinkeyStatus.Enabled = true;
                 }

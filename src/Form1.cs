@@ -822,7 +822,7 @@ namespace ZalleDor
             }
         }
 
-        private void lvDXSpot_Click(object sender, EventArgs e)
+        internal void lvDXSpot_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1017,8 +1017,8 @@ namespace ZalleDor
             {
                 TCPEntryVerified = true;
             }
-            // The server sends all stored contacts again at each connect.
-            if (!QSOList.QSOlist.Exists(x => x.fldCall == q.fldCall && x.fldDateStr == q.fldDateStr && x.fldTimeOnStr == q.fldTimeOnStr))
+            // The server sends all stored contacts again at each connect: the same contact is added once.
+            if (!QSOList.QSOlist.Exists(x => x.fldCall == q.fldCall && x.fldDateStr == q.fldDateStr && x.fldTimeOnStr == q.fldTimeOnStr && x.fldBand == q.fldBand && x.fldMode == q.fldMode))
             {
                 AddContactToLog(q);
                 MainWorker.NeedToList = true;
@@ -1051,7 +1051,7 @@ namespace ZalleDor
             }
         }
 
-        private void Form1_KeyDown(object sender, KeyEventArgs e)
+        internal void Form1_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F1 && Variables.currentMode == "CW")
             {
@@ -1196,11 +1196,14 @@ namespace ZalleDor
         /// </summary>
         private int DupeCheckForm1TabFromCall()
         {
-            string mode = RigInterface.PH_CWorDig(Variables.currentMode);
-            int count = QSOList.QSOlist.Count(q => q.fldCall == txtEntryCall.Text && q.fldBand == Variables.currentBand && RigInterface.PH_CWorDig(q.fldMode) == mode);
+            // The band and mode the contact will be logged with.
+            string band = txtEntryBand.TextLength > 0 ? txtEntryBand.Text : Variables.currentBand;
+            string mode = RigInterface.PH_CWorDig(txtEntryMode.TextLength > 0 ? txtEntryMode.Text : Variables.currentMode);
+            int count = QSOList.QSOlist.Count(q => q.fldCall == txtEntryCall.Text && q.fldBand == band && RigInterface.PH_CWorDig(q.fldMode) == mode);
             if (count > 0)
             {
-                lblPossibleDuplicates.Text = "DUPE: " + txtEntryCall.Text + " is already logged on " + Variables.currentBand + " m " + mode + "!";
+                lblPossibleDuplicates.Text = "DUPE: " + txtEntryCall.Text + " is already logged on " + band + " m " + mode + "!";
+                rtbSuperCP.Visible = false;
             }
             return count;
         }
@@ -1214,6 +1217,10 @@ namespace ZalleDor
             }
             lblBand.Text = Variables.currentBand;
             txtEntryBand.Text = Variables.currentBand;
+            foreach (frmBandMap o in OwnedForms.OfType<frmBandMap>())
+            {
+                o.Refresh();
+            }
             if (MainWorker.ListCurrentBandOnly)
             {
                 MainWorker.ListCallsInMainList(this, listView1, -1);
@@ -1367,7 +1374,7 @@ namespace ZalleDor
             OtherMultiplierLists.ColorSectionsOnLoad(this);
         }
 
-        private void CompletedBandMapClicking()
+        internal void CompletedBandMapClicking()
         {
             mnuBandChangeActions();
             ModeChangeActions(Variables.currentMode);
@@ -1414,7 +1421,7 @@ namespace ZalleDor
 
         private void ShowSeparateDXForm()
         {
-            new frmDXSpots(txtEntryCall, lvDXSpot) { Owner = this }.Show();
+            new frmDXSpots(lvDXSpot) { Owner = this }.Show();
         }
 
         private void dXSpotsSummaryGraphToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1464,7 +1471,7 @@ namespace ZalleDor
             if (Winkey.WKStatus == 0)
             {
                 tmrWinkeyStatus.Enabled = false;
-                LooptimerDelay.Interval = CW.LoopDelay * 1000;
+                LooptimerDelay.Interval = Math.Max(CW.LoopDelay * 1000, 1);
                 LooptimerDelay.Enabled = CW.LoopEnabled;
             }
         }

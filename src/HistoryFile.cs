@@ -36,14 +36,11 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Greets the station by name in the dialogue when the name is known.
+        /// Greets the station by name in the dialogue when the name is known, else empties it.
         /// </summary>
         public static void NameForDialogue(TextBox name, Label dialogue, string call)
         {
-            if (name.TextLength > 0)
-            {
-                dialogue.Text = "Hello " + name.Text + "! (" + call + ")";
-            }
+            dialogue.Text = name.TextLength > 0 ? "Hello " + name.Text + "! (" + call + ")" : "";
         }
     }
 }

@@ -41,16 +41,16 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// On 10 m, the mode of the band segment: CW below 28.3 MHz and SSB from there up. Off
+        /// On 10 m, the mode of the band segment: CW up to and including 28.3 MHz and SSB above. Off
         /// 10 m the given mode stays.
         /// </summary>
         public static string DetermineMode(double freq, string mode, bool digitalAllowed)
         {
-            if (freq >= 28.0 && freq < 28.3)
+            if (freq >= 28.0 && freq <= 28.3)
             {
                 return "CW";
             }
-            if (freq >= 28.3 && freq <= 29.7)
+            if (freq > 28.3 && freq <= 29.7)
             {
                 return "SSB";
             }

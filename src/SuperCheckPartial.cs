@@ -51,11 +51,11 @@ namespace ZalleDor
                     {
                         ((frmSCP)f).lstSCP.Items.Clear();
                         ((frmSCP)f).lstSCP.Items.AddRange(matches.ToArray());
+                        return;
                     }
                 }
-                return;
             }
-            // Shown, over the possible duplicates, only while there are matches.
+            // Until frmSCP is open, shown over the possible duplicates, only while there are matches.
             box.Text = string.Join("  ", matches);
             box.Visible = matches.Count > 0;
             box.BringToFront();

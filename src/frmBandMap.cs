@@ -43,6 +43,11 @@ namespace ZalleDor
             frequency.Text = f.ToString("N5");
             band.Text = Variables.currentBand;
             mode.Text = Variables.currentMode;
+            if (RigInterface.PollingRig)
+            {
+                RigInterface.ChangeFrequency(f, true, false);
+            }
+            ((Form1)Owner).CompletedBandMapClicking();
         }
     }
 }

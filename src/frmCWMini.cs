@@ -3,7 +3,7 @@ namespace ZalleDor
     using System;
     using System.Windows.Forms;
 
-    // F1, Stop, and keyboard CW: each letter typed in the box is keyed.
+    // F1, Stop, and keyboard CW: each letter typed in the box is keyed. Keys do what they do in the main window.
     public class frmCWMini : Form
     {
         Label smallDialogue;
@@ -16,6 +16,8 @@ namespace ZalleDor
             btnF1.Click += btnF1_Click;
             btnStop.Click += btnStop_Click;
             txtKeyboard.KeyPress += txtKeyboard_KeyPress;
+            KeyPreview = true;
+            KeyDown += frmCWMini_KeyDown;
             Controls.AddRange(new Control[] { btnF1, btnStop, txtKeyboard });
         }
 
@@ -26,7 +28,12 @@ namespace ZalleDor
 
         private void btnStop_Click(object sender, EventArgs e)
         {
-            CW.StopSendingNow();
+            frmCWMini_KeyDown(sender, new KeyEventArgs(Keys.Escape));
+        }
+
+        private void frmCWMini_KeyDown(object sender, KeyEventArgs e)
+        {
+            ((Form1)Owner).Form1_KeyDown(sender, e);
         }
 
         private void txtKeyboard_KeyPress(object sender, KeyPressEventArgs e)

@@ -4,17 +4,15 @@ namespace ZalleDor
     using System.Windows.Forms;
 
     /// <summary>
-    /// The main window's spots; a click puts the call in the call box.
+    /// The main window's spots; a click does what a click on the same spot in the main window does.
     /// </summary>
     public class frmDXSpots : Form
     {
         private ListView lvSpots = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
-        private TextBox call;
         private ListView mainSpots;
 
-        public frmDXSpots(TextBox call, ListView mainSpots)
+        public frmDXSpots(ListView mainSpots)
         {
-            this.call = call;
             this.mainSpots = mainSpots;
             Text = "DX Spots";
             foreach (ColumnHeader h in mainSpots.Columns)
@@ -37,7 +35,9 @@ namespace ZalleDor
 
         private void lvSpots_Click(object sender, EventArgs e)
         {
-            call.Text = lvSpots.SelectedItems[0].SubItems[1].Text;
+            mainSpots.SelectedItems.Clear();
+            mainSpots.Items[lvSpots.SelectedIndices[0]].Selected = true;
+            ((Form1)Owner).lvDXSpot_Click(sender, e);
         }
     }
 }

@@ -46,7 +46,7 @@ public class CWTests : IDisposable
     [Fact]
     public void F1SendsTheMessageWithTheRSTAndLoopsAfterIdleUntilEsc()
     {
-        Start("CWWinkeyer=True\nCWF1=cq {RST} test\nCWLoop=True\nCWLoopDelay=1");
+        Start("CWWinkeyer=True\nCWF1=cq {RST} test\nCWLoop=True\nCWLoopDelay=0");
         TestApp.Get<TextBox>(f, "txtEntryRSTS").Text = "579";
         Key(Keys.F1);
         string s = "\0\u0002\u0002\u0014CQ 579 TEST";

@@ -7,14 +7,15 @@ public class CallTests
 {
     static Form1 Start(params string[] calls)
     {
-        string dir = TestApp.NewSettingsFolder(), wl = dir.Replace("ARRL-10-DX", "ACLog");
+        // The watch list is read from the settings folder itself when its path lacks ARRL-10-DX.
+        string dir = TestApp.NewSettingsFolder().Replace("ARRL-10-DX", "Calls");
+        Directory.CreateDirectory(dir);
         foreach (string c in calls)
         {
             File.AppendAllText(dir + "/ARRL-10-DX-Log.txt", new VariablesQSORecord { fldCall = c, fldBand = "10", fldMode = "CW" }.ToLogLine() + "\n");
         }
         File.WriteAllText(dir + "/History.txt", "K1ABC,Bob,CT\nW1AW,Hiram,CT");
-        Directory.CreateDirectory(wl);
-        File.WriteAllText(wl + "/WatchList.txt", "K1ABC,Club president");
+        File.WriteAllText(dir + "/WatchList.txt", "K1ABC,Club president");
         Variables.currentBand = "10";
         Variables.currentMode = "CW";
         return TestApp.Start(dir);
@@ -69,7 +70,7 @@ public class CallTests
             MainWorker.AllowDuplicates = true;
             Assert.True((bool)TestApp.Call(f, "PreLogCheck"));
             MainWorker.AllowDuplicates = false;
-            Variables.currentMode = "SSB";
+            T(f, "Mode").Text = "SSB";
             Assert.True((bool)TestApp.Call(f, "PreLogCheck"));
         }
         finally
