@@ -35,11 +35,12 @@ public class NetworkTests
             Assert.True(TestApp.Pump(() => QSOList.QSOlist.Exists(q => q.fldCall == "W1AW"), 5000));
 
             // As the log routine does when networked.
-            Field("LastEnteredCall").SetValue(f, "K1ABC");
+            // W1AW again in the same minute, on phone: another contact.
+            Field("LastEnteredCall").SetValue(f, "W1AW");
             Field("TCPEntryVerified").SetValue(f, false);
-            NBaC.SendContact(new VariablesQSORecord { fldDateStr = "2024/12/14", fldTimeOnStr = "12:01", fldCall = "K1ABC" });
+            NBaC.SendContact(new VariablesQSORecord { fldDateStr = "2024/12/14", fldTimeOnStr = "12:00", fldCall = "W1AW", fldBand = "10", fldMode = "SSB" });
             r.ReadLine();  // W1AW's echo
-            Assert.Contains("\"K1ABC\"", r.ReadLine());
+            Assert.Contains("\"SSB\"", r.ReadLine());
             Assert.True(TestApp.Pump(() => (bool)Field("TCPEntryVerified").GetValue(f), 5000));
 
             // Reconnecting (saving Settings > Network) brings every stored contact again.

@@ -20,9 +20,10 @@ public class RigTests
             Label shown = TestApp.Get<Label>(f, "lblUserFrequency");
             Assert.True(TestApp.Pump(() => shown.Visible && shown.Text == 145.ToString("N5"), 5000));
             ListView spots = TestApp.Get<ListView>(f, "lvDXSpot");
-            spots.Items.Add(new ListViewItem(new[] { "1234", "K1AA", "28.025", "USA", "", "" })).Selected = true;
+            spots.Items.Add(new ListViewItem(new[] { "1234", "K1AA", "28.3", "USA", "", "" })).Selected = true;
             TestApp.Call(f, "lvDXSpot_Click", spots, EventArgs.Empty);
-            Assert.True(TestApp.Pump(() => shown.Text == 28.025.ToString("N5"), 3000));
+            Assert.True(TestApp.Pump(() => shown.Text == 28.3.ToString("N5"), 3000));
+            Assert.Equal("CW", TestApp.Get<TextBox>(f, "txtEntryMode").Text);
 
             // kHz above 1000, MHz below; no number gives a message.
             fc.Show();
