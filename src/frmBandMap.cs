@@ -10,14 +10,12 @@ namespace ZalleDor
     public class frmBandMap : Form
     {
         private ListView lvBandMap = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
-        private TextBox call, frequency, band, mode;
+        private TextBox call, frequency;
 
         public frmBandMap(TextBox call, TextBox frequency, TextBox date, TextBox timeOn, TextBox band, TextBox mode, TextBox name, TextBox comments, TextBox state, TextBox county)
         {
             this.call = call;
             this.frequency = frequency;
-            this.band = band;
-            this.mode = mode;
             Text = "Band Map";
             lvBandMap.Columns.Add("Freq");
             lvBandMap.Columns.Add("Call");
@@ -41,12 +39,11 @@ namespace ZalleDor
             Variables.currentMode = RigInterface.DetermineMode(f, Variables.currentMode, false);
             call.Text = lvBandMap.SelectedItems[0].SubItems[1].Text;
             frequency.Text = f.ToString("N5");
-            band.Text = Variables.currentBand;
-            mode.Text = Variables.currentMode;
             if (RigInterface.PollingRig)
             {
                 RigInterface.ChangeFrequency(f, true, false);
             }
+            // The main window shows the band and mode in its labels and boxes.
             ((Form1)Owner).CompletedBandMapClicking();
         }
     }
