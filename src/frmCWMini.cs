@@ -23,7 +23,7 @@ namespace ZalleDor
 
         private void btnF1_Click(object sender, EventArgs e)
         {
-            CW.SendBuffer(CW.F1String, smallDialogue);
+            frmCWMini_KeyDown(sender, new KeyEventArgs(Keys.F1));
         }
 
         private void btnStop_Click(object sender, EventArgs e)

@@ -38,17 +38,18 @@ public class CWTests : IDisposable
 
     public void Dispose()
     {
+        Array.ForEach(f?.OwnedForms ?? new Form[0], o => o.Close());   // Mono leaves owned forms open
         f?.Close();
         CW.ClosePort();
         socat?.Kill();
     }
 
     [Fact]
-    public void F1SendsTheMessageWithTheRSTAndLoopsAfterIdleUntilEsc()
+    public void MiniF1ButtonSendsTheMessageWithTheRSTAndLoopsAfterIdleUntilEsc()
     {
-        Start("CWWinkeyer=True\nCWF1=cq {RST} test\nCWLoop=True\nCWLoopDelay=0");
+        Start("CWWinkeyer=True\nCWF1=cq {RST} test\nCWLoop=True\nCWLoopDelay=0\nCWShowMini=True");
         TestApp.Get<TextBox>(f, "txtEntryRSTS").Text = "579";
-        Key(Keys.F1);
+        ((Button)f.OwnedForms[0].Controls[0]).PerformClick();   // the mini form's F1 button
         string s = "\0\u0002\u0002\u0014CQ 579 TEST";
         Assert.True(TestApp.Pump(() => Sent() == s, 3000), Sent());
         Assert.False(TestApp.Pump(() => Sent() != s, 1500));   // busy till the keyer says idle
