@@ -118,8 +118,14 @@ namespace ZalleDor
                     // The file timer is held off while listing so the two do not rebuild the list
                     // at the same time.
                     fileTimer.Enabled = false;
-                    MainWorker.ListCallsInMainList(this, listView1, -1);
-                    fileTimer.Enabled = true;
+                    try
+                    {
+                        MainWorker.ListCallsInMainList(this, listView1, -1);
+                    }
+                    finally
+                    {
+                        fileTimer.Enabled = true;
+                    }
                 }
 
                 if (TrackOperatingTime)
@@ -148,7 +154,10 @@ namespace ZalleDor
                 CheckTCPEntryVerification();
             }
 
-            catch { }
+            catch (Exception ex)
+            {
+                FormFunctions.SetTextToControl(this, lblDialogue, ex.Message, 0, true);
+            }
             
 		}
 
