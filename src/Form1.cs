@@ -555,7 +555,7 @@ namespace ZalleDor
             {
                // The server connection is tested last, just before logging, after every local
                // check has passed.
-               if ( NBaC.ClientConnectionStatus() == false )
+               if ( LogServerClient.ClientConnectionStatus() == false )
                {
                     MessageBox.Show("You are networking via TCP, however, you have lost connection to the server.  Please wait until you reestablish TCP connection to the server and try again.\r\n\r\nAlternatively, switch to file share networking.  Click File > Open, navigate to the shared log file and select it.\r\n\r\nFor best results, All PCs on your network should either all be using file share networking or TCP networking.\r\n\r\nPlease try again.", "TCP Server Connection Lost", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
@@ -1134,7 +1134,7 @@ namespace ZalleDor
                 LastEnteredCall = q.fldCall;
                 TCPEntryVerified = false;
                 TCPSecondsElapsedForVerification = 0;
-                NBaC.SendContact(q);
+                LogServerClient.SendContact(q);
             }
             else
             {
@@ -1489,7 +1489,7 @@ namespace ZalleDor
         {
             if (new frmNetwork().ShowDialog(this) == DialogResult.OK)
             {
-                NBaC.StartClient(this);
+                LogServerClient.StartClient(this);
             }
         }
     }

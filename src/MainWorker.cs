@@ -123,7 +123,7 @@ namespace ZalleDor
         {
             WatchList.OpenWatchListFile();
             RigInterface.OpenRig();
-            NBaC.StartClient(f);
+            LogServerClient.StartClient(f);
         }
 
         /// <summary>

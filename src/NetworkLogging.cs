@@ -23,7 +23,7 @@ namespace ZalleDor
     /// <summary>
     /// The log server's client: one contact a line, as the log file holds it, both ways.
     /// </summary>
-    public static class NBaC
+    public static class LogServerClient
     {
         private static TcpClient client;  // set while connected
         private static int run = 0;  // StartClient counts up, which ends the earlier loop

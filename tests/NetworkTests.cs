@@ -30,7 +30,7 @@ public class NetworkTests
         Form1 f = TestApp.Start(dir);
         try
         {
-            Assert.True(TestApp.Pump(NBaC.ClientConnectionStatus, 5000));
+            Assert.True(TestApp.Pump(LogServerClient.ClientConnectionStatus, 5000));
             new StreamWriter(other.GetStream()) { AutoFlush = true }.Write("2024/12/14,12:00,W1AW,10,CW,28.025,599,599,CT\n");
             Assert.True(TestApp.Pump(() => QSOList.QSOlist.Exists(q => q.fldCall == "W1AW"), 5000));
 
@@ -38,18 +38,18 @@ public class NetworkTests
             // W1AW again in the same minute, on phone: another contact.
             Field("LastEnteredCall").SetValue(f, "W1AW");
             Field("TCPEntryVerified").SetValue(f, false);
-            NBaC.SendContact(new VariablesQSORecord { fldDateStr = "2024/12/14", fldTimeOnStr = "12:00", fldCall = "W1AW", fldBand = "10", fldMode = "SSB" });
+            LogServerClient.SendContact(new VariablesQSORecord { fldDateStr = "2024/12/14", fldTimeOnStr = "12:00", fldCall = "W1AW", fldBand = "10", fldMode = "SSB" });
             r.ReadLine();  // W1AW's echo
             Assert.Contains("\"SSB\"", r.ReadLine());
             Assert.True(TestApp.Pump(() => (bool)Field("TCPEntryVerified").GetValue(f), 5000));
 
             // Reconnecting (saving Settings > Network) brings every stored contact again.
-            NBaC.StartClient(f);
+            LogServerClient.StartClient(f);
             TestApp.Pump(() => false, 1500);
             Assert.Equal(2, QSOList.QSOlist.Count);
 
             server.Kill();
-            Assert.True(TestApp.Pump(() => !NBaC.ClientConnectionStatus(), 5000));
+            Assert.True(TestApp.Pump(() => !LogServerClient.ClientConnectionStatus(), 5000));
         }
         finally
         {
