@@ -8,7 +8,7 @@ namespace ZalleDor
         /// <summary>
         /// Lists the logged contacts with exactly this call.
         /// </summary>
-        public static void ListPrevousContacts(string call, ListView lv)
+        public static void ListPreviousContacts(string call, ListView lv)
         {
             ListMatches(q => q.fldCall == call, lv);
         }
@@ -16,7 +16,7 @@ namespace ZalleDor
         /// <summary>
         /// Lists the logged contacts whose call contains the text anywhere.
         /// </summary>
-        public static void ListPrevousContactsIncludingPartials(string part, ListView lv)
+        public static void ListPreviousContactsIncludingPartials(string part, ListView lv)
         {
             ListMatches(q => q.fldCall.Contains(part), lv);
         }

@@ -25,7 +25,7 @@ private void btnFind_Click(object sender, EventArgs e)
         // a lowercase entry still finds stored calls.
         if (SearchCallsign.Length > 0)
         {
-            DupeCheck.ListPrevousContactsIncludingPartials(SearchCallsign.ToUpper(), listView1);
+            DupeCheck.ListPreviousContactsIncludingPartials(SearchCallsign.ToUpper(), listView1);
         }
     }
 
@@ -102,7 +102,7 @@ private void tmrOnStartAfterLoad_Tick(object sender, EventArgs e)
             SuperCheckPartial.OpenSCPFile();
         }
 
-        if (SuperCheckPartial.SCPEnabled && SuperCheckPartial.showResultsOnSeperateForm)
+        if (SuperCheckPartial.SCPEnabled && SuperCheckPartial.showResultsOnSeparateForm)
         {
             frmSCP frmscp = new frmSCP(txtEntryCall) { Owner = this };
             frmscp.Show();

@@ -40,7 +40,7 @@ namespace ZalleDor
                 PreviousContactInfo(txtEntryCall.Text);
 				if ( Variables.ListPreviousMatchesOnCallTab )
 				{
-                    DupeCheck.ListPrevousContacts(txtEntryCall.Text, listView1);
+                    DupeCheck.ListPreviousContacts(txtEntryCall.Text, listView1);
 				}
         
                 if (Variables.FillFieldsWhenTabbingFromCall)
@@ -672,7 +672,7 @@ namespace ZalleDor
 
         //the idea with this array is that we don't have to save the section files but instead store them here; therefore,
         //we save disk transactions on the fly.
-        private void PopulaterMasterSectionList()
+        private void PopulateMasterSectionList()
         {
             // Each row pairs an abbreviation with its full name; the two lookup arrays are filled
             // at the same index so they stay aligned.
@@ -920,7 +920,7 @@ namespace ZalleDor
         {
             MainWorker.LoadSettings();
             QSOList.LoadLogFile();
-            PopulaterMasterSectionList();
+            PopulateMasterSectionList();
             AssignLabelsAndEventsOnLoad();
             SetToolTips();
             PopulateExchangeLabels();

@@ -6,13 +6,13 @@ namespace ZalleDor
     public static class SuperCheckPartial
     {
         public static bool SCPEnabled = false;
-        public static bool showResultsOnSeperateForm = false;
+        public static bool showResultsOnSeparateForm = false;
         public static List<string> SCPCalls = new List<string>();
 
         public static void LoadSettings()
         {
             SCPEnabled = MainWorker.Setting("SCPEnabled", "False") == "True";
-            showResultsOnSeperateForm = MainWorker.Setting("SCPOnSeparateForm", "False") == "True";
+            showResultsOnSeparateForm = MainWorker.Setting("SCPOnSeparateForm", "False") == "True";
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace ZalleDor
             {
                 matches = SCPCalls.FindAll(c => c.Contains(partial.ToUpper()));
             }
-            if (showResultsOnSeperateForm)
+            if (showResultsOnSeparateForm)
             {
                 foreach (Form f in Application.OpenForms)
                 {

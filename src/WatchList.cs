@@ -8,14 +8,14 @@ namespace ZalleDor
     {
         public static void OpenWatchListFile()
         {
-            string legacySharedLcoation = MainWorker.userPathSettings;
+            string legacySharedLocation = MainWorker.userPathSettings;
             // The watch list lives in the companion program's settings folder, found by swapping
             // the folder name in our own path, e.g. "...\ARRL-10-DX\Settings" becomes
             // "...\ACLog\Settings".
-            legacySharedLcoation = legacySharedLcoation.Replace("ARRL-10-DX", "ACLog");
-            if (ApplicationPath.DirectoryExists(legacySharedLcoation))
+            legacySharedLocation = legacySharedLocation.Replace("ARRL-10-DX", "ACLog");
+            if (ApplicationPath.DirectoryExists(legacySharedLocation))
             {
-                string PersonalFile = legacySharedLcoation + "\\WatchList.txt";
+                string PersonalFile = legacySharedLocation + "\\WatchList.txt";
                 try
                 {
                     // Cleared before reading so a reload replaces entries instead of duplicating

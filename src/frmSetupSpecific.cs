@@ -30,7 +30,7 @@ namespace ZalleDor
             for (int i = 0; i < checks.Length; i++)
             {
                 checks[i] = new CheckBox { Name = "chk" + i, Text = texts[i], AutoSize = true, Location = new Point(10, 105 + i * 24) };
-                checks[i].Checked = i < 6 ? (bool)typeof(Variables).GetField(Fields[i]).GetValue(null) : i == 6 ? SuperCheckPartial.SCPEnabled : SuperCheckPartial.showResultsOnSeperateForm;
+                checks[i].Checked = i < 6 ? (bool)typeof(Variables).GetField(Fields[i]).GetValue(null) : i == 6 ? SuperCheckPartial.SCPEnabled : SuperCheckPartial.showResultsOnSeparateForm;
                 Controls.Add(checks[i]);
             }
             Button ok = new Button { Name = "btnOK", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(235, 305) };
@@ -49,7 +49,7 @@ namespace ZalleDor
                 typeof(Variables).GetField(Fields[i]).SetValue(null, checks[i].Checked);
             }
             SuperCheckPartial.SCPEnabled = checks[6].Checked;
-            SuperCheckPartial.showResultsOnSeperateForm = checks[7].Checked;
+            SuperCheckPartial.showResultsOnSeparateForm = checks[7].Checked;
             MainWorker.Settings["SCPEnabled"] = checks[6].Checked.ToString();
             MainWorker.Settings["SCPOnSeparateForm"] = checks[7].Checked.ToString();
             MainWorker.SaveSettings();

@@ -72,7 +72,7 @@ public class BandModeSetupTests
         {
             f.Close();
             Variables.ModeForThisContest = "";
-            SuperCheckPartial.showResultsOnSeperateForm = false;
+            SuperCheckPartial.showResultsOnSeparateForm = false;
         }
     }
 

@@ -57,7 +57,7 @@ public class CallTests
         try
         {
             ListView lv = TestApp.Get<ListView>(f, "listView1");
-            DupeCheck.ListPrevousContactsIncludingPartials("1A", lv);
+            DupeCheck.ListPreviousContactsIncludingPartials("1A", lv);
             Assert.Equal("K1ABC 2", lv.Items[1].SubItems[2].Text + " " + lv.Items.Count);
             T(f, "Call").Text = "K1";
             Assert.Equal("K1ABC", L(f, "PossibleDuplicates").Text);
