@@ -212,15 +212,14 @@ private string NeededSpotCheck(VariablesDXSpotRecord dx)
 
                 }
 
-                string ddd = dx.dxComments.ToUpper();
-                string sptype = "";
+                string comments = dx.dxComments.ToUpper();
 
                 // Comments that contain request words such as NEED, SPOT or PSE are treated as
                 // general spots. They return "" before the section scan, so they neither color a
                 // label nor play the DX sound.
-                if (ddd.IndexOf("NEED") > -1 || ddd.IndexOf("SPOT") > -1 || ddd.IndexOf("POST") > -1 || ddd.IndexOf("PSE") > -1 || ddd.IndexOf("PLEASE") > -1)
+                if (comments.IndexOf("NEED") > -1 || comments.IndexOf("SPOT") > -1 || comments.IndexOf("POST") > -1 || comments.IndexOf("PSE") > -1 || comments.IndexOf("PLEASE") > -1)
                 {
-                    return sptype;  // this is a general spot, not a special spot
+                    return "";  // this is a general spot, not a special spot
                 }
 
                 bool sectionMultiplier = false;  // for Sweepsstakes etc.  If not a sectionMultiplier, no need for labels or sound
@@ -230,7 +229,7 @@ private string NeededSpotCheck(VariablesDXSpotRecord dx)
                 {
                     // The check requires word boundaries, so a short abbreviation inside a longer
                     // word is not taken as a section.
-                    if (StringFunctions.InStringSpaceBeginningEndCheck(ddd, MainWorker.lblSecAbbr[i]))
+                    if (StringFunctions.InStringSpaceBeginningEndCheck(comments, MainWorker.lblSecAbbr[i]))
                     {
                         if (df > 28.3)
                         {
@@ -338,8 +337,7 @@ private void TuneToLastSpotAfterLblSectionClick(string sec)
                 // the call instead of replacing it.
                 txtEntryCall.SelectionLength = 0;
                 txtEntryCall.SelectionStart = txtEntryCall.TextLength;
-                string ss = DXSpotslist[i].dxCall + ": " + sec + " on " + DXSpotslist[i].dxFrequency + "!";
-                lblDialogue.Text = ss;
+                lblDialogue.Text = DXSpotslist[i].dxCall + ": " + sec + " on " + DXSpotslist[i].dxFrequency + "!";
                 Application.DoEvents();
                 if (RigInterface.PollingRig)
                 {
@@ -359,7 +357,6 @@ private void DisplaySpotOnMouseHover(string sec)
 {
     try
     {
-        string fl = "";
         for (int i = DXSpotslist.Count - 1; i > -1; i--)
         {
             if (StringFunctions.InStringSpaceBeginningEndCheck(DXSpotslist[i].dxComments.ToUpper(), sec))
@@ -367,8 +364,7 @@ private void DisplaySpotOnMouseHover(string sec)
                 double df = 0;
                 if (double.TryParse(DXSpotslist[i].dxFrequency, out df))
                 {
-                    fl = DXSpotslist[i].dxCall + ": " + sec + " on " + DXSpotslist[i].dxFrequency + "!";
-                    lblPossibleDuplicates.Text = fl;
+                    lblPossibleDuplicates.Text = DXSpotslist[i].dxCall + ": " + sec + " on " + DXSpotslist[i].dxFrequency + "!";
                     return;
                 }
 
@@ -585,9 +581,8 @@ private void IncrementBandUp()
 {
     var s = lblBand;
     EventArgs ev = null;
-    string fb = Variables.currentBand;
 
-    switch (fb ?? "")
+    switch (Variables.currentBand ?? "")
     {
         case "160":
             {
@@ -718,9 +713,8 @@ private void IncrementBandDown()
 {
  var s = lblBand;
     EventArgs ev = null;
-    string fb = Variables.currentBand;
 
-    switch (fb ?? "")
+    switch (Variables.currentBand ?? "")
     {
         case "160":
             {
@@ -866,8 +860,7 @@ private void IncrementModeUp()
 {
     var s = lblMode;
     EventArgs ev = null;
-    string fm = RigInterface.PH_CWorDig(Variables.currentMode);
-    switch (fm ?? "")
+    switch (RigInterface.PH_CWorDig(Variables.currentMode) ?? "")
     {
         case "CW":
             {
@@ -894,8 +887,7 @@ private void IncrementModeDown()
 {
     var s = lblMode;
     EventArgs ev = null;
-    string fm = RigInterface.PH_CWorDig(Variables.currentMode);
-    switch (fm ?? "")
+    switch (RigInterface.PH_CWorDig(Variables.currentMode) ?? "")
     {
         case "CW":
             {

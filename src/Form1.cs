@@ -333,16 +333,16 @@ namespace ZalleDor
 		{
             FormFunctions.SetTextToControl(this, lblQSO1, QSOList.QSOlist.Count.ToString("N0"), 0, true);
 
-			int temp = OtherMultiplierLists.TotalMultipliers();
+			int multipliers = OtherMultiplierLists.TotalMultipliers();
 			
 			// CW and digital contacts are worth 4 points and phone contacts 2. For example 10 CW,
 			// 5 phone and 0 digital gives 40 + 10 = 50 points; with 12 multipliers the score is
 			// 600.
-			double multiplyBy = (MainWorker.CWContactCount * 4) + (MainWorker.PHContactCount * 2) + (MainWorker.DIGContactCount * 4);
+			double points = (MainWorker.CWContactCount * 4) + (MainWorker.PHContactCount * 2) + (MainWorker.DIGContactCount * 4);
 
-            FormFunctions.SetTextToControl(this, lblQSO2, temp.ToString("N0"), 0, true);
-            FormFunctions.SetTextToControl(this, lblQSO3, multiplyBy.ToString("N0"), 0, true);
-            FormFunctions.SetTextToControl(this, lblQSOPoints, (temp * multiplyBy).ToString("N0"), 0, true);
+            FormFunctions.SetTextToControl(this, lblQSO2, multipliers.ToString("N0"), 0, true);
+            FormFunctions.SetTextToControl(this, lblQSO3, points.ToString("N0"), 0, true);
+            FormFunctions.SetTextToControl(this, lblQSOPoints, (multipliers * points).ToString("N0"), 0, true);
             
             UpdateTimeLabels();
 
