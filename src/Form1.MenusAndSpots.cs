@@ -432,7 +432,7 @@ private void CWtimerDelay_Tick(object sender, EventArgs e)
             if (Variables.currentMode == "CW")
             {
                 // Keying option 3 uses the winkey status timer to follow sending, unless the send failed.
-                if (CW.SendBuffer(CW.F1String, lblSmallDialogue) && CW.KeyingOption is 3)  // winkey internal interval timer
+                if (CW.SendBuffer(CW.F1String, lblSmallDialogue) && CW.KeyingOption == 3)  // winkey internal interval timer
                 {
                     tmrWinkeyStatus.Enabled = true;
                 }
@@ -563,7 +563,7 @@ private void UpdateCustomizedColorsAndFonts()
 /// </summary>
 private void lblBand_MouseClick(object sender, MouseEventArgs e)
 {
-    if (e.Button.ToString() == "Left")
+    if (e.Button == MouseButtons.Left)
     {
         IncrementBandUp();
     }
@@ -842,7 +842,7 @@ private void IncrementBandDown()
 
 private void lblMode_MouseDown(object sender, MouseEventArgs e)
 {
-    if (e.Button.ToString() == "Left")
+    if (e.Button == MouseButtons.Left)
     {
         IncrementModeUp();
     }
@@ -860,7 +860,7 @@ private void IncrementModeUp()
 {
     var s = lblMode;
     EventArgs ev = null;
-    switch (RigInterface.PH_CWorDig(Variables.currentMode) ?? "")
+    switch (RigInterface.PH_CWorDig(Variables.currentMode))
     {
         case "CW":
             {
@@ -887,7 +887,7 @@ private void IncrementModeDown()
 {
     var s = lblMode;
     EventArgs ev = null;
-    switch (RigInterface.PH_CWorDig(Variables.currentMode) ?? "")
+    switch (RigInterface.PH_CWorDig(Variables.currentMode))
     {
         case "CW":
             {

@@ -4,7 +4,6 @@ namespace ZalleDor
     using System.Resources;
     using System.Windows.Forms;
 
-    // ZalleDor.LoTWUsers
     public static class LoTWUsers
     {
         /// <summary>

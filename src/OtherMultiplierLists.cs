@@ -190,10 +190,10 @@ namespace ZalleDor
         {
             // The same value in both PH and CW is counted twice, e.g. one section worked on each
             // mode gives 2.
-            return OtherMultipliersDXPH.Count<string>() +
-                   OtherMultipliersDXCW.Count<string>() +
-                   OtherMultipliersSecPH.Count<string>() +
-                   OtherMultipliersSecCW.Count<string>();
+            return OtherMultipliersDXPH.Count +
+                   OtherMultipliersDXCW.Count +
+                   OtherMultipliersSecPH.Count +
+                   OtherMultipliersSecCW.Count;
         }
     }
 }
