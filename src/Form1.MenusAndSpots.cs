@@ -225,7 +225,7 @@ private string NeededSpotCheck(VariablesDXSpotRecord dx)
                 bool sectionMultiplier = false;  // for Sweepsstakes etc.  If not a sectionMultiplier, no need for labels or sound
 
                 // check for needed section in comments
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < MainWorker.SectionCounter; i++)
                 {
                     // The check requires word boundaries, so a short abbreviation inside a longer
                     // word is not taken as a section.
@@ -307,7 +307,7 @@ private string NeededSpotCheck(VariablesDXSpotRecord dx)
 private void RemoveOldSpotCheck(string t)
 {
     t = t.ToUpper();
-    for (int i = 0; i < 100; i++)
+    for (int i = 0; i < MainWorker.SectionCounter; i++)
     {
         if (StringFunctions.InStringSpaceBeginningEndCheck(t, MainWorker.lblSecAbbr[i]) && MainWorker.lblSecCtl[i].ForeColor == Variables.MultiplierColorNeededSpot)
         {

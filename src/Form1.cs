@@ -1219,10 +1219,9 @@ namespace ZalleDor
 
         private void mnuBandChangeActions()
         {
-            string[] bands = { "160", "80", "60", "40", "30", "20", "17", "15", "12", "10", "6", "2", "1.25", "70", "33", "23", "13", "9", "6cm", "3" };
-            for (int i = 0; i < bands.Length; i++)
+            for (int i = 0; i < BandSectionStateLookup.Bands.Length; i++)
             {
-                ((ToolStripMenuItem)mnuBand160.Owner.Items[i]).Checked = bands[i] == Variables.currentBand;
+                ((ToolStripMenuItem)mnuBand160.Owner.Items[i]).Checked = BandSectionStateLookup.Bands[i] == Variables.currentBand;
             }
             lblBand.Text = Variables.currentBand;
             txtEntryBand.Text = Variables.currentBand;

@@ -30,7 +30,7 @@ namespace ZalleDor
             for (int i = 0; i < checks.Length; i++)
             {
                 checks[i] = new CheckBox { Name = "chk" + i, Text = texts[i], AutoSize = true, Location = new Point(10, 105 + i * 24) };
-                checks[i].Checked = i < 6 ? (bool)typeof(Variables).GetField(Fields[i]).GetValue(null) : i == 6 ? SuperCheckPartial.SCPEnabled : SuperCheckPartial.showResultsOnSeparateForm;
+                checks[i].Checked = i < Fields.Length ? (bool)typeof(Variables).GetField(Fields[i]).GetValue(null) : i == Fields.Length ? SuperCheckPartial.SCPEnabled : SuperCheckPartial.showResultsOnSeparateForm;
                 Controls.Add(checks[i]);
             }
             Button ok = new Button { Name = "btnOK", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(235, 305) };
@@ -44,7 +44,7 @@ namespace ZalleDor
             Variables.userCall = txtCall.Text.Trim().ToUpper();
             Variables.userState = txtState.Text.Trim().ToUpper();
             Variables.ModeForThisContest = cboMode.SelectedIndex > 0 ? cboMode.Text : "";
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < Fields.Length; i++)
             {
                 typeof(Variables).GetField(Fields[i]).SetValue(null, checks[i].Checked);
             }
